@@ -1,0 +1,26 @@
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using System.IO;
+
+
+public class RegestDayCommand : MacroCommand
+{
+    override public void Execute(INotification notification)
+    {
+        base.Execute(notification);
+        Packet p = notification.Body as Packet;
+        Stream stream = p.generateStream();
+        // The reply is decoded and then discarded, and any decode error is swallowed so the
+        // loading indicator is always ended.
+        try
+        {
+            Activity.HPRegisterCycleRet dataReturn = ProtoBuf.Serializer.Deserialize<Activity.HPRegisterCycleRet>(stream);
+        }
+        catch { }
+
+        // Ends the loading entry named by SkillCommand, not this class's own LOADING_NAME.
+        LoadingMCManager.Instance.EndLoading(SkillCommand.LOADING_NAME);
+    }
+
+    public static string LOADING_NAME = "RegestDayCommand";
+}
