@@ -144,7 +144,7 @@ public class MercenaryBaptizeContent : KUIContent
         {
             mainAttLabel.text = DataManager.Instance.getVar("attr1");
         }
-        else if (roleInfo.prof == 1001)
+        else if (roleInfo.prof == 1002)
         {
             mainAttLabel.text = DataManager.Instance.getVar("attr2");
         }

@@ -221,7 +221,7 @@ public class SDKUtility:MonoBehaviour {
 	{
 		Dictionary<String,String> kwargs = new Dictionary<String,String>();
 		kwargs["code"] = code;
-		StartCoroutine(postOrder(TGameSDK.MainServerURL + "public/betacode?code=" + WWW.EscapeURL(MiniJSON.MiniJSON.jsonEncode(kwargs)+sig(kwargs))));
+		StartCoroutine(postBetacode(TGameSDK.MainServerURL + "public/betacode?code=" + WWW.EscapeURL(MiniJSON.MiniJSON.jsonEncode(kwargs)+sig(kwargs))));
 	}
 	public IEnumerator postBetacode(string _url)
 	{

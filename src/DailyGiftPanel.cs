@@ -1,0 +1,10 @@
+/// <summary>
+/// The daily gift panel.
+/// </summary>
+public class DailyGiftPanel : KUIContent
+{
+	/// <summary>
+	/// Raised with "rewards" when an invite card (CD key) has been used.
+	/// </summary>
+	public static string CDKey = "DailyGiftPanel.CDKey";
+}

@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+
+public class MainContainMediator : BaseMediator
+{
+	public new const string NAME = "MainContainMediator";
+	
+	private MainContain mainContain
+	{
+		get { return m_viewComponent as MainContain; }
+	}
+	
+	public MainContainMediator(object view) : base(NAME, view)
+	{
+		
+	}
+	
+	public override IList<string> ListNotificationInterests()
+	{
+		IList<string> _interests = new List<string>();
+		
+		_interests.Add("ChangeScene");
+		
+		return _interests;
+	}
+	
+	/// <summary>
+	/// "ChangeScene" carries the tab number, or Params with "ID" and an optional "ShowChatView".
+	/// </summary>
+	public override void HandleNotification(INotification notification)
+	{
+		switch (notification.Name)
+		{
+		case "ChangeScene":
+			if (notification.Body is Params)
+			{
+				mainContain.ChangeScene(notification.Body as Params);
+			}
+			else
+			{
+				mainContain.ChangeScene((int)notification.Body);
+			}
+			break;
+		}
+	}
+}

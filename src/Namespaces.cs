@@ -1,0 +1,3 @@
+// Namespaces named by using lines; they hold nothing.
+namespace CLProtocol { }
+namespace Cross { }

@@ -1,0 +1,186 @@
+// Stand-in for NGUI: EventDelegate, UIEventListener, UIButton, UIToggle and UICamera's click.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// A call to a method of a target. Two delegates are equal when they call the same method of the
+/// same target, so a list can remove one by a new delegate made the same way.
+/// </summary>
+public class EventDelegate
+{
+	public delegate void Callback();
+
+	object mTarget;
+	string mMethodName;
+	Callback mCallback;
+
+	public EventDelegate(Callback call)
+	{
+		mCallback = call;
+		mTarget = call.Target;
+		mMethodName = call.Method.Name;
+	}
+
+	/// <summary>Calls target's method of that name (public or not); its parameters get default values.</summary>
+	public EventDelegate(MonoBehaviour target, string methodName)
+	{
+		mTarget = target;
+		mMethodName = methodName;
+	}
+
+	public void Execute()
+	{
+		if (mCallback != null)
+		{
+			mCallback();
+			return;
+		}
+		MethodInfo best = null;
+		foreach (MethodInfo m in mTarget.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			if (m.Name == mMethodName && (best == null || m.GetParameters().Length < best.GetParameters().Length)) best = m;
+		ParameterInfo[] ps = best.GetParameters();
+		object[] args = new object[ps.Length];
+		for (int i = 0; i < ps.Length; i++)
+			if (ps[i].ParameterType.IsValueType) args[i] = Activator.CreateInstance(ps[i].ParameterType);
+		best.Invoke(mTarget, args);
+	}
+
+	/// <summary>Runs each delegate of the list; one may remove itself from the list while it runs.</summary>
+	public static void Execute(List<EventDelegate> list)
+	{
+		if (list == null) return;
+		for (int i = 0; i < list.Count; )
+		{
+			EventDelegate del = list[i];
+			del.Execute();
+			if (i < list.Count && ReferenceEquals(list[i], del)) i++;
+		}
+	}
+
+	public override bool Equals(object obj)
+	{
+		EventDelegate other = obj as EventDelegate;
+		return other != null && ReferenceEquals(mTarget, other.mTarget) && mMethodName == other.mMethodName;
+	}
+
+	public override int GetHashCode()
+	{
+		return mMethodName.GetHashCode();
+	}
+}
+
+public class UIEventListener : MonoBehaviour
+{
+	public delegate void VoidDelegate(GameObject go);
+
+	public VoidDelegate onClick;
+
+	/// <summary>The object's listener, added on first use.</summary>
+	public static UIEventListener Get(GameObject go)
+	{
+		UIEventListener listener = go.GetComponent<UIEventListener>();
+		if (listener == null) listener = go.AddComponent<UIEventListener>();
+		return listener;
+	}
+}
+
+/// <summary>
+/// Runs onClick when clicked while enabled; normalSprite is the sprite of the UISprite on the
+/// same object.
+/// </summary>
+public class UIButton : MonoBehaviour
+{
+	public List<EventDelegate> onClick = new List<EventDelegate>();
+
+	string mNormalSprite;
+
+	public string normalSprite
+	{
+		get { return mNormalSprite; }
+		set
+		{
+			mNormalSprite = value;
+			UISprite sprite = GetComponent<UISprite>();
+			if (sprite != null) sprite.spriteName = value;
+		}
+	}
+}
+
+/// <summary>
+/// A check box. Toggles of one group (group != 0) are radio buttons: turning one on turns the
+/// others off, and one that is on cannot be turned off. startsActive is the state before Start;
+/// at Start the state is applied and onChange runs, as NGUI does.
+/// </summary>
+public class UIToggle : MonoBehaviour
+{
+	static readonly List<UIToggle> list = new List<UIToggle>();
+
+	public int group;
+	public bool startsActive;
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+
+	bool mIsActive;
+	bool mStarted;
+
+	public bool value
+	{
+		get { return mStarted ? mIsActive : startsActive; }
+		set
+		{
+			if (!mStarted) startsActive = value;
+			else if (group == 0 || value) Set(value);
+		}
+	}
+
+	void Awake()
+	{
+		list.Add(this);
+	}
+
+	void Start()
+	{
+		mStarted = true;
+		mIsActive = !startsActive;
+		Set(startsActive);
+	}
+
+	void Set(bool state)
+	{
+		if (!mStarted)
+		{
+			startsActive = state;
+			return;
+		}
+		if (mIsActive == state) return;
+		if (group != 0 && state)
+		{
+			list.RemoveAll(t => t == null);
+			foreach (UIToggle t in list.ToArray())
+				if (t != this && t.group == group) t.Set(false);
+		}
+		mIsActive = state;
+		EventDelegate.Execute(onChange);
+	}
+}
+
+/// <summary>
+/// The player's input: Click does what a click (or tap) on the object does in NGUI.
+/// </summary>
+public static class UICamera
+{
+	/// <summary>
+	/// Fires the object's UIEventListener.onClick, the onClick of each enabled UIButton on it, and
+	/// flips its enabled UIToggle.
+	/// </summary>
+	public static void Click(GameObject go)
+	{
+		UIEventListener listener = go.GetComponent<UIEventListener>();
+		if (listener != null && listener.onClick != null) listener.onClick(go);
+		foreach (UIButton button in go.GetComponents<UIButton>())
+			if (button.enabled) EventDelegate.Execute(button.onClick);
+		UIToggle toggle = go.GetComponent<UIToggle>();
+		if (toggle != null && toggle.enabled) toggle.value = !toggle.value;
+	}
+}

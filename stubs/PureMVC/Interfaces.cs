@@ -1,0 +1,27 @@
+// Stand-in for the PureMVC framework: the interfaces the game's commands and mediators use.
+using System.Collections.Generic;
+
+namespace PureMVC.Interfaces
+{
+	public interface INotification
+	{
+		string Name { get; }
+		object Body { get; set; }
+		string Type { get; set; }
+	}
+
+	public interface ICommand
+	{
+		void Execute(INotification notification);
+	}
+
+	public interface IMediator
+	{
+		string MediatorName { get; }
+		object ViewComponent { get; set; }
+		IList<string> ListNotificationInterests();
+		void HandleNotification(INotification notification);
+		void OnRegister();
+		void OnRemove();
+	}
+}

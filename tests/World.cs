@@ -1,0 +1,89 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Does the host's part for the tests, as example/ does for the start: the game-server stand-in
+/// on 127.0.0.1, the scene root "UI Root" with its "Manager", "Startup", and the frame tick.
+/// </summary>
+public static class World
+{
+	public static GameServer Server;
+
+	/// <summary>A fresh scene; the server, the connection and "Startup" are made once.</summary>
+	public static Transform Start()
+	{
+		Frame.Reset();
+		if (Server == null)
+		{
+			Server = new GameServer();
+			PlayerPrefs.SetString("ServerIPKey", "127.0.0.1");
+			PlayerPrefs.SetInt("ServerPortKey", Server.Start());
+			ApplicationFacade.GetInstance().SendNotification("Startup");
+			PacketManager.getInstance().Connect();
+		}
+		GameObject root = new GameObject("UI Root");
+		root.AddComponent<UIRoot>();
+		new GameObject("Manager").transform.parent = root.transform;
+		return root.transform.Find("Manager");
+	}
+
+	/// <summary>The server sends the message as a frame; frames tick until it is handled.</summary>
+	public static void Receive(int opcode, object message)
+	{
+		MemoryStream body = new MemoryStream();
+		ProtoBuf.Serializer.NonGeneric.Serialize(body, message);
+		bool handled = false;
+		ApplicationFacade.GetInstance().RegisterMediator(new Probe(opcode.ToString(), () => handled = true));
+		Server.Send(opcode, body.ToArray());
+		Until(() => handled);
+		ApplicationFacade.GetInstance().RemoveMediator(Probe.NAME + opcode);
+	}
+
+	/// <summary>The message the client sent with this opcode last, decoded.</summary>
+	public static T Sent<T>(int opcode)
+	{
+		Until(() => Server.Frames.Exists(f => f.Opcode == opcode));
+		GameServer.ClientFrame frame = Server.Frames.FindLast(f => f.Opcode == opcode);
+		return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(frame.Body));
+	}
+
+	public static void Until(Func<bool> done)
+	{
+		Stopwatch watch = Stopwatch.StartNew();
+		while (!done())
+		{
+			Assert.True(watch.ElapsedMilliseconds < 5000, "timed out");
+			Frame.Tick();
+			System.Threading.Thread.Sleep(2);
+		}
+	}
+
+	/// <summary>Hears the notification of one opcode, after the handler command has run.</summary>
+	class Probe : PureMVC.Patterns.Mediator
+	{
+		public new const string NAME = "Probe";
+		string opcode;
+		Action heard;
+
+		public Probe(string opcode, Action heard) : base(NAME + opcode)
+		{
+			this.opcode = opcode;
+			this.heard = heard;
+		}
+
+		public override System.Collections.Generic.IList<string> ListNotificationInterests()
+		{
+			return new[] { opcode };
+		}
+
+		public override void HandleNotification(PureMVC.Interfaces.INotification notification)
+		{
+			heard();
+		}
+	}
+}
