@@ -17,6 +17,13 @@ public static class World
 	/// <summary>A fresh scene; the server, the connection and "Startup" are made once.</summary>
 	public static Transform Start()
 	{
+		// The main screen of an earlier test is closed as the program closes it, with its
+		// mediator and listeners.
+		GameObject main = GameObject.Find("/UI Root/Manager/MainContain(Clone)");
+		if (main != null)
+		{
+			main.GetComponent<MainContain>().hide();
+		}
 		Frame.Reset();
 		if (Server == null)
 		{
@@ -26,10 +33,30 @@ public static class World
 			ApplicationFacade.GetInstance().SendNotification("Startup");
 			PacketManager.getInstance().Connect();
 		}
+		Flush();
 		GameObject root = new GameObject("UI Root");
 		root.AddComponent<UIRoot>();
 		new GameObject("Manager").transform.parent = root.transform;
 		return root.transform.Find("Manager");
+	}
+
+	/// <summary>The account-server stand-in, started once, with TGameSDK.MainServerURL on it.</summary>
+	public static MainServer Account()
+	{
+		if (account == null)
+		{
+			account = new MainServer();
+			TGameSDK.MainServerURL = account.Start();
+		}
+		return account;
+	}
+	static MainServer account;
+
+	/// <summary>A player's click on the node, then a frame.</summary>
+	public static void Click(GameObject go)
+	{
+		UICamera.Click(go);
+		Frame.Tick();
 	}
 
 	/// <summary>The server sends the message as a frame; frames tick until it is handled.</summary>
@@ -47,9 +74,26 @@ public static class World
 	/// <summary>The message the client sent with this opcode last, decoded.</summary>
 	public static T Sent<T>(int opcode)
 	{
-		Until(() => Server.Frames.Exists(f => f.Opcode == opcode));
+		Flush();
 		GameServer.ClientFrame frame = Server.Frames.FindLast(f => f.Opcode == opcode);
 		return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(frame.Body));
+	}
+
+	/// <summary>The next frame the client sends with this opcode after act, decoded.</summary>
+	public static T Next<T>(int opcode, Action act)
+	{
+		int n = Server.Frames.FindAll(f => f.Opcode == opcode).Count;
+		act();
+		Until(() => Server.Frames.FindAll(f => f.Opcode == opcode).Count > n);
+		return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(Server.Frames.FindAll(f => f.Opcode == opcode)[n].Body));
+	}
+
+	/// <summary>Sends an empty frame 0 and waits for it, so the server holds all sent before.</summary>
+	public static void Flush()
+	{
+		int marks = Server.Frames.FindAll(f => f.Opcode == 0).Count;
+		PacketManager.getInstance().sendProto(0);
+		Until(() => Server.Frames.FindAll(f => f.Opcode == 0).Count > marks);
 	}
 
 	public static void Until(Func<bool> done)

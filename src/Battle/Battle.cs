@@ -45,8 +45,12 @@ namespace Battle
 		[ProtoContract(Name=@"Effect")] [Serializable]
 		public class Effect : IExtensible
 		{
-			[ProtoMember(1, IsRequired = false, Name=@"effectType", DataFormat = DataFormat.TwosComplement)] public int effectType { get; set; }
-			[ProtoMember(2, IsRequired = false, Name=@"effectValue", DataFormat = DataFormat.TwosComplement)] public int effectValue { get; set; }
+			private int? _effectType;
+			[ProtoMember(1, IsRequired = false, Name=@"effectType", DataFormat = DataFormat.TwosComplement)] public int effectType { get => _effectType ?? 0; set => _effectType = value; }
+			[XmlIgnore] public bool effectTypeSpecified { get => _effectType != null; set => _effectType = value ? effectType : null; }
+			private int? _effectValue;
+			[ProtoMember(2, IsRequired = false, Name=@"effectValue", DataFormat = DataFormat.TwosComplement)] public int effectValue { get => _effectValue ?? 0; set => _effectValue = value; }
+			[XmlIgnore] public bool effectValueSpecified { get => _effectValue != null; set => _effectValue = value ? effectValue : null; }
 			private IExtension extensionObject;
 			IExtension IExtensible.GetExtensionObject(bool createIfMissing) => Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
 		}
