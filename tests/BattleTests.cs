@@ -5,14 +5,6 @@ using Xunit;
 
 public class BattleTests
 {
-	static Transform Open()
-	{
-		Transform manager = World.Start();
-		GameObject view = AssetManager.GetInstances().GetGameObject("UI/Battle/Battle View", true);
-		view.transform.parent = manager;
-		Frame.Tick();
-		return view.transform;
-	}
 
 	static string Text(Transform t, string path)
 	{
@@ -103,7 +95,7 @@ public class BattleTests
 	[Fact]
 	public void StatisticsFillTheStatLabelsAndTheHint()
 	{
-		Transform view = Open();
+		Transform view = World.BattleView();
 		Transform stat = view.Find("Battle Stat");
 		RoleModel roles = ModelManager.Instance.GetModel<RoleModel>();
 		roles.mainRole = new Player.RoleInfo { level = 10, exp = 2500 };
@@ -130,7 +122,7 @@ public class BattleTests
 	[Fact]
 	public void NextBattleShowsTheChallengeTip()
 	{
-		Transform tip = Open().Find("Content/Tip Label");
+		Transform tip = World.BattleView().Find("Content/Tip Label");
 		World.Receive((int)Command.BattleNextInfo, new HPBattleNextInfo { battleType = 2, name = "黑风寨主" });
 		Assert.True(tip.gameObject.activeSelf);
 		Assert.Equal("向黑风寨主发起挑战！", tip.GetComponent<UILabel>().text);
@@ -190,7 +182,7 @@ public class BattleTests
 	[Fact]
 	public void BattleStatShowsAndHidesOnClick()
 	{
-		GameObject stat = Open().Find("Battle Stat").gameObject;
+		GameObject stat = World.BattleView().Find("Battle Stat").gameObject;
 		Assert.False(stat.activeSelf);
 		Send(ShowBattleStat.NAME);
 		Assert.True(stat.activeSelf);
@@ -201,7 +193,7 @@ public class BattleTests
 	[Fact]
 	public void BattleViewShowsIconsCharactersEffectsAndBanners()
 	{
-		Transform hud = Open().Find("HUD");
+		Transform hud = World.BattleView().Find("HUD");
 		BattleViewMediator mediator = (BattleViewMediator)ApplicationFacade.GetInstance().RetrieveMediator(BattleViewMediator.NAME);
 		foreach (int type in new[] { 6, 3, 1 })
 		{

@@ -7,12 +7,9 @@ public class ChatTests
 	/// <summary>The battle screen as the main screen loads it, its chat opened; returns the Chat node.</summary>
 	static Transform OpenChat()
 	{
-		Transform manager = World.Start();
-		GameObject view = AssetManager.GetInstances().GetGameObject("UI/Battle/Battle View", true);
-		view.transform.parent = manager;
-		Frame.Tick();
+		Transform view = World.BattleView();
 		ApplicationFacade.GetInstance().SendNotification("ShowChatView");
-		return view.transform.Find("Chat");
+		return view.Find("Chat");
 	}
 
 	static HPChatMsg Msg(int type, string name, string text)

@@ -17,20 +17,17 @@ public class NetworkTests
 	[Fact]
 	public void RequestBattleSendsRequestAndHidesMap()
 	{
-		Transform manager = World.Start();
-		GameObject view = AssetManager.GetInstances().GetGameObject("UI/Battle/Battle View", true);
-		view.transform.parent = manager;
-		Frame.Tick();
+		Transform view = World.BattleView();
 		ApplicationFacade.GetInstance().SendNotification("ShowMap");
-		Assert.True(view.transform.Find("Map").gameObject.activeSelf);
-		Assert.False(view.transform.Find("Content").gameObject.activeSelf);
+		Assert.True(view.Find("Map").gameObject.activeSelf);
+		Assert.False(view.Find("Content").gameObject.activeSelf);
 
 		Send(RequestBattle.NAME, "battleType", 3, "battleArgs", 1301);
 
 		World.Until(() => World.Sent<Battle.HPBattleRequest>((int)Command.BattleSet).battleArgs == 1301);
 		Assert.Equal(3, World.Sent<Battle.HPBattleRequest>((int)Command.BattleSet).battleType);
-		Assert.False(view.transform.Find("Map").gameObject.activeSelf);
-		Assert.True(view.transform.Find("Content").gameObject.activeSelf);
+		Assert.False(view.Find("Map").gameObject.activeSelf);
+		Assert.True(view.Find("Content").gameObject.activeSelf);
 	}
 
 	[Fact]

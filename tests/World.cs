@@ -40,6 +40,15 @@ public static class World
 		return root.transform.Find("Manager");
 	}
 
+	/// <summary>A fresh scene with the battle screen loaded as the main screen loads it.</summary>
+	public static Transform BattleView()
+	{
+		GameObject view = AssetManager.GetInstances().GetGameObject("UI/Battle/Battle View", true);
+		view.transform.parent = Start();
+		Frame.Tick();
+		return view.transform;
+	}
+
 	/// <summary>The account-server stand-in, started once, with TGameSDK.MainServerURL on it.</summary>
 	public static MainServer Account()
 	{
