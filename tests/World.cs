@@ -43,8 +43,9 @@ public static class World
 	/// <summary>A fresh scene with the battle screen loaded as the main screen loads it.</summary>
 	public static Transform BattleView()
 	{
+		Transform manager = Start();
 		GameObject view = AssetManager.GetInstances().GetGameObject("UI/Battle/Battle View", true);
-		view.transform.parent = Start();
+		view.transform.parent = manager;
 		Frame.Tick();
 		return view.transform;
 	}
