@@ -3,5 +3,5 @@
 /// </summary>
 public class AllianceModel : BaseModel
 {
-    public bool HasAlliance { get; set; }
+    public bool HasAlliance;
 }

@@ -5,10 +5,7 @@ using System.Collections.Generic;
 /// </summary>
 public class BaseData
 {
-    protected Dictionary<string, string> item;
-
-    public BaseData()
-    { }
+    Dictionary<string, string> item;
 
     public virtual void initData(Dictionary<string, string> item)
     {
@@ -16,12 +13,12 @@ public class BaseData
     }
 
     /// <summary>
-    /// A column the table does not have, or an empty cell, reads as 0.
+    /// A cell the row does not have reads as 0.
     /// </summary>
     protected int ReadInt(string col)
     {
         string value;
-        return item.TryGetValue(col, out value) && value != string.Empty ? int.Parse(value) : 0;
+        return item.TryGetValue(col, out value) ? int.Parse(value) : 0;
     }
 
     protected string ReadString(string col)

@@ -8,11 +8,10 @@ public class BaseEquip : KUIContent
 {
 	protected Equip.EquipInfo equipInfo;
 	
-	protected UISprite icon;
+	UISprite icon;
 	
 	public override void Awake()
 	{
-		base.Awake();
 		FindChild();
 		UIEventListener.Get(gameObject).onClick = delegate(GameObject go)
 		{

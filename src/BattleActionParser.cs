@@ -3,11 +3,10 @@
 /// </summary>
 public class BattleActionParser
 {
-    private static BattleActionParser instance;
+    private static BattleActionParser instance = new BattleActionParser();
 
     public static BattleActionParser GetInstance()
     {
-        if (instance == null) instance = new BattleActionParser();
         return instance;
     }
 

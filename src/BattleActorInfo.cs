@@ -35,8 +35,6 @@ public class BattleActorInfo : AbstractBattleGameObject
 	/// </summary>
 	public void Reset()
 	{
-		effectLabel.text = string.Empty;
-		buffLabel.text = string.Empty;
 		damageVFX.SetActive(false);
 		Hide();
 	}
@@ -85,7 +83,7 @@ public class BattleActorInfo : AbstractBattleGameObject
 	
 	void SetHp(int hp)
 	{
-		hpSlider.value = maxHp > 0 ? (float)hp / maxHp : 0f;
+		hpSlider.value = (float)hp / maxHp;
 		hpLabel.text = hp + "/" + maxHp;
 	}
 }

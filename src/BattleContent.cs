@@ -57,22 +57,14 @@ public class BattleContent : AbstractBattleGameObject
 	
 	public void RemoveLastText()
 	{
-		if (lines.Count == 0)
-		{
-			return;
-		}
 		lines.RemoveAt(lines.Count - 1);
 		Refill();
 	}
 	
 	public void ReplaceLast(string text)
 	{
-		if (lines.Count > 0)
-		{
-			lines.RemoveAt(lines.Count - 1);
-		}
-		lines.Add(text);
-		Refill();
+		RemoveLastText();
+		AddText(text);
 	}
 	
 	// UITextList only appends, so a change to the last line rebuilds it from the kept lines.

@@ -18,7 +18,7 @@ public class ChangeEquipContent : KUIContent
 	{
 		base.show(param);
 		selectNum = (int)param.Get("SELECTNUM");
-		List<Equip.EquipInfo> selectList = param.ExistKey("SELECTLIST") ? param.Get("SELECTLIST") as List<Equip.EquipInfo> : null;
+		List<Equip.EquipInfo> selectList = param.Get("SELECTLIST") as List<Equip.EquipInfo>;
 		
 		foreach (Equip.EquipInfo info in param.Get("TARGET_EQUIPS") as List<Equip.EquipInfo>)
 		{
@@ -45,16 +45,8 @@ public class ChangeEquipContent : KUIContent
 	
 	public void OnOKButtonClick()
 	{
-		List<Equip.EquipInfo> selected = new List<Equip.EquipInfo>();
-		foreach (BeSelectEquip item in items)
-		{
-			if (item.isSelected)
-			{
-				selected.Add(item.GetEquipInfo());
-			}
-		}
 		KEventArgs args = new KEventArgs();
-		args.Set("TARGET_EQUIPS", selected);
+		args.Set("TARGET_EQUIPS", items.FindAll(i => i.isSelected).ConvertAll(i => i.GetEquipInfo()));
 		DispatchKEvent("ChangeEquipContent.EQUIP_SELECTED_V", args);
 		ClosePop();
 	}

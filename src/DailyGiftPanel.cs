@@ -1,7 +1,7 @@
 /// <summary>
-/// The daily gift panel.
+/// Names of the daily gift panel.
 /// </summary>
-public class DailyGiftPanel : KUIContent
+public class DailyGiftPanel
 {
 	/// <summary>
 	/// Raised with "rewards" when an invite card (CD key) has been used.

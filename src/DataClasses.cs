@@ -14,10 +14,6 @@ public class itemData : BaseData
     public string name;
     public string icon;
     public string desc;
-    private int expMax;
-    private int costCoins;
-    private int costItem;
-    private int costItemCount;
 
     public override void initData(Dictionary<string, string> item)
     {
@@ -29,16 +25,12 @@ public class itemData : BaseData
         name = ReadString("name");
         icon = ReadString("icon");
         desc = ReadString("desc");
-        expMax = ReadInt("expMax");
-        costCoins = ReadInt("costCoins");
-        costItem = ReadInt("costItem");
-        costItemCount = ReadInt("costItemCount");
     }
 
-    public int getLevelUpCostExpMax() { return expMax; }
-    public int getLevelUpCostCoins() { return costCoins; }
-    public int getLevelUpItemId() { return costItem; }
-    public int getLevelUpItemCount() { return costItemCount; }
+    public int getLevelUpCostExpMax() { return ReadInt("expMax"); }
+    public int getLevelUpCostCoins() { return ReadInt("costCoins"); }
+    public int getLevelUpItemId() { return ReadInt("costItem"); }
+    public int getLevelUpItemCount() { return ReadInt("costItemCount"); }
 }
 
 /// <summary>
@@ -212,18 +204,16 @@ public class skillData : BaseData
 public class mercenarySkillOpenCfgData : BaseData
 {
     public int id;
-    public int starLevel;
 
     public override void initData(Dictionary<string, string> item)
     {
         base.initData(item);
         id = ReadInt("id");
-        starLevel = ReadInt("starLevel");
     }
 
     public override int getId()
     {
-        return starLevel;
+        return ReadInt("starLevel");
     }
 }
 

@@ -22,7 +22,7 @@ public class DataManager
     /// <summary>
     /// Every row of T's table by id, in file order.
     /// </summary>
-    public Dictionary<int, BaseData> GetAllData<T>() where T : BaseData
+    public Dictionary<int, BaseData> GetAllData<T>() where T : BaseData, new()
     {
         Dictionary<int, BaseData> table;
         if (!tables.TryGetValue(typeof(T), out table))
@@ -32,14 +32,13 @@ public class DataManager
             string[] cols = lines[0].Split('\t');
             for (int i = 1; i < lines.Length; i++)
             {
-                if (lines[i].Trim() == string.Empty) continue;
                 string[] cells = lines[i].Split('\t');
                 Dictionary<string, string> row = new Dictionary<string, string>();
-                for (int c = 0; c < cols.Length && c < cells.Length; c++)
+                for (int c = 0; c < cells.Length; c++)
                 {
                     row[cols[c]] = cells[c];
                 }
-                BaseData data = (BaseData)Activator.CreateInstance(typeof(T));
+                BaseData data = new T();
                 data.initData(row);
                 table[data.getId()] = data;
             }
@@ -51,7 +50,7 @@ public class DataManager
     /// <summary>
     /// The row with this id, or null when the table has none.
     /// </summary>
-    public T GetData<T>(int id) where T : BaseData
+    public T GetData<T>(int id) where T : BaseData, new()
     {
         BaseData data;
         GetAllData<T>().TryGetValue(id, out data);
@@ -71,7 +70,7 @@ public class DataManager
             foreach (string line in ReadLines(table))
             {
                 int tab = line.IndexOf('\t');
-                if (tab > 0) map[line.Substring(0, tab)] = line.Substring(tab + 1).Replace("\\n", "\n");
+                map[line.Substring(0, tab)] = line.Substring(tab + 1).Replace("\\n", "\n");
             }
             texts[table] = map;
         }

@@ -80,7 +80,7 @@ public class EquipModel : BaseModel
     public List<Equip.EquipInfo> getAllGodlyEquipByPart(int part, int godlyId, SortType sort, Equip.EquipInfo except)
     {
         return Sort(equips.Where(e => GetGodlyId(e) > 0 && (godlyId <= 0 || GetGodlyId(e) == godlyId)
-            && (part <= 0 || Data(e).part == part) && (except == null || e.id != except.id)), sort);
+            && (part <= 0 || Data(e).part == part) && e.id != except.id), sort);
     }
 
     /// <summary>
@@ -117,8 +117,8 @@ public class EquipModel : BaseModel
     {
         RoleModel rm = ModelManager.Instance.GetModel<RoleModel>();
         Player.RoleInfo role = rm.getRole(roleId);
+        if (role == null) return 0;
         int info = 0;
-        if (role == null) return info;
         for (int part = 1; part <= 10; part++)
         {
             Equip.EquipInfo worn = GetEquipInfoByAll(rm.getEquipIdByPart(role, part));

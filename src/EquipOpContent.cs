@@ -1,7 +1,7 @@
 /// <summary>
-/// The popup for a worn or bagged equip; TYPE says where it was opened from.
+/// Names of the popup for a worn or bagged equip; its TYPE says where it was opened from.
 /// </summary>
-public class EquipOpContent : KUIContent
+public class EquipOpContent
 {
 	public enum OpenType
 	{

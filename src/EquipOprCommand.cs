@@ -1,7 +1,7 @@
 /// <summary>
 /// Names shared by the equip operations (swallow, extend, compound).
 /// </summary>
-public class EquipOprCommand : BaseCommand
+public class EquipOprCommand
 {
 	/// <summary>
 	/// Loading entry started while an equip operation request is out.

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The login screen.
 /// </summary>
-public class LoginUIContent : KUIContent
+public class LoginUIContent : BaseUIContent
 {
 	/// <summary>
 	/// Raised with "serverName" when a server is chosen from the server list.

@@ -24,21 +24,14 @@ public class MainContainMediator : BaseMediator
 	}
 	
 	/// <summary>
-	/// "ChangeScene" carries the tab number, or Params with "ID" and an optional "ShowChatView".
+	/// "ChangeScene" carries Params with "ID" and an optional "ShowChatView".
 	/// </summary>
 	public override void HandleNotification(INotification notification)
 	{
 		switch (notification.Name)
 		{
 		case "ChangeScene":
-			if (notification.Body is Params)
-			{
-				mainContain.ChangeScene(notification.Body as Params);
-			}
-			else
-			{
-				mainContain.ChangeScene((int)notification.Body);
-			}
+			mainContain.ChangeScene(notification.Body as Params);
 			break;
 		}
 	}

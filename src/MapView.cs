@@ -5,11 +5,8 @@ using UnityEngine;
 /// </summary>
 public class MapView : AbstractBattleGameObject
 {
-	MapViewMediator mediator;
-	
 	public MapView(Transform trans) : base(trans)
 	{
-		mediator = new MapViewMediator(this);
-		RegisterMediator(mediator);
+		RegisterMediator(new MapViewMediator(this));
 	}
 }

@@ -1,9 +1,7 @@
-using UnityEngine;
-
 /// <summary>
-/// The mercenary screen.
+/// Settings of the mercenary screen.
 /// </summary>
-public class MercenaryContent : MonoBehaviour
+public class MercenaryContent
 {
 	/// <summary>
 	/// The equip parts a mercenary wears.

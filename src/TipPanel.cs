@@ -4,7 +4,7 @@ using UnityEngine;
 /// Popup with a title, a text and an OK button. A confirm panel (one given an onOKButtonClick)
 /// also has a cancel button; "hideButton" leaves it without buttons.
 /// </summary>
-public class TipPanel : KUIContent
+public class TipPanel : BaseUIContent
 {
 	public delegate void OKButtoClickDelegate();
 	
@@ -18,9 +18,9 @@ public class TipPanel : KUIContent
 	public override void show(Params param)
 	{
 		base.show(param);
-		titleLabel.text = param.ExistKey("title") ? param.Get("title") as string : string.Empty;
+		titleLabel.text = param.Get("title") as string ?? string.Empty;
 		textLabel.text = param.Get("text") as string;
-		onOKButtonClick = param.ExistKey("onOKButtonClick") ? param.Get("onOKButtonClick") as OKButtoClickDelegate : null;
+		onOKButtonClick = param.Get("onOKButtonClick") as OKButtoClickDelegate;
 		
 		bool hideButton = param.ExistKey("hideButton");
 		okButton.SetActive(!hideButton);

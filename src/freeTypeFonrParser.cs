@@ -5,6 +5,6 @@ public class freeTypeFonrParser
 {
     public static string GetFreeTypeText(int id, string[] args)
     {
-        return HTMLTextParser.FillParams(DataManager.Instance.GetText("freeType", id.ToString()) ?? string.Empty, args);
+        return HTMLTextParser.FillParams(DataManager.Instance.GetText("freeType", id.ToString()), args);
     }
 }

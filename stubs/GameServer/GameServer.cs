@@ -21,8 +21,6 @@ public class GameServer
 	private TcpListener listener;
 	private TcpClient client;
 
-	public int Port { get; private set; }
-
 	/// <summary>
 	/// Listens on a free port of 127.0.0.1 and returns it.
 	/// </summary>
@@ -30,11 +28,10 @@ public class GameServer
 	{
 		listener = new TcpListener(IPAddress.Loopback, 0);
 		listener.Start();
-		Port = ((IPEndPoint)listener.LocalEndpoint).Port;
 		Thread accept = new Thread(Accept);
 		accept.IsBackground = true;
 		accept.Start();
-		return Port;
+		return ((IPEndPoint)listener.LocalEndpoint).Port;
 	}
 
 	public void Stop()
@@ -58,48 +55,20 @@ public class GameServer
 	}
 
 	/// <summary>
-	/// The first frame received with this opcode, waiting for it up to timeoutMs; null if none came.
-	/// </summary>
-	public ClientFrame WaitFrame(int opcode, int timeoutMs)
-	{
-		lock (gate)
-		{
-			Await(delegate() { return frames.Exists(f => f.Opcode == opcode); }, timeoutMs);
-			return frames.Find(f => f.Opcode == opcode);
-		}
-	}
-
-	/// <summary>
-	/// Sends a frame to the connected client (the latest one), waiting up to 5 s for it to connect.
+	/// Sends a frame to the connected client (the latest one).
 	/// </summary>
 	public void Send(int opcode, byte[] body)
 	{
 		TcpClient c;
 		lock (gate)
 		{
-			Await(delegate() { return client != null; }, 5000);
 			c = client;
-		}
-		if (c == null)
-		{
-			throw new InvalidOperationException("no client is connected");
 		}
 		byte[] frame = new byte[8 + body.Length];
 		BinaryPrimitives.WriteInt32BigEndian(frame, 4 + body.Length);
 		BinaryPrimitives.WriteInt32BigEndian(frame.AsSpan(4), opcode);
 		body.CopyTo(frame, 8);
 		c.GetStream().Write(frame, 0, frame.Length);
-	}
-
-	// Called holding gate.
-	private void Await(Func<bool> ready, int timeoutMs)
-	{
-		DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
-		TimeSpan left;
-		while (!ready() && (left = end - DateTime.UtcNow) > TimeSpan.Zero)
-		{
-			Monitor.Wait(gate, left);
-		}
 	}
 
 	private void Accept()
@@ -112,7 +81,6 @@ public class GameServer
 				lock (gate)
 				{
 					client = c;
-					Monitor.PulseAll(gate);
 				}
 				Thread reader = new Thread(Read);
 				reader.IsBackground = true;
@@ -141,7 +109,6 @@ public class GameServer
 				lock (gate)
 				{
 					frames.Add(f);
-					Monitor.PulseAll(gate);
 				}
 			}
 		}

@@ -21,32 +21,26 @@ public class MainServer
 	private readonly List<JsonData> feedbacks = new List<JsonData>();
 	private readonly HashSet<string> usedCards = new HashSet<string>();
 	private int orders;
+	private JsonData data; // mainserver.json
 
 	/// <summary>
-	/// mainserver.json as loaded by Start; a run may change it (e.g. point an area at its game server).
+	/// Listens on a free port of 127.0.0.1 and returns the base URL, ending in "/", for TGameSDK.MainServerURL.
 	/// </summary>
-	public JsonData Data;
-
-	/// <summary>
-	/// The base URL, ending in "/", for TGameSDK.MainServerURL.
-	/// </summary>
-	public string Url { get; private set; }
-
 	public string Start()
 	{
-		Data = JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "MainServer", "mainserver.json")));
+		data = JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "MainServer", "mainserver.json")));
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
-		Url = "http://127.0.0.1:" + port + "/";
+		string url = "http://127.0.0.1:" + port + "/";
 		listener = new HttpListener();
-		listener.Prefixes.Add(Url);
+		listener.Prefixes.Add(url);
 		listener.Start();
 		Thread serve = new Thread(Serve);
 		serve.IsBackground = true;
 		serve.Start();
-		return Url;
+		return url;
 	}
 
 	public void Stop()
@@ -119,7 +113,7 @@ public class MainServer
 		{
 			if (kv.Key != "sessionid")
 			{
-				d[kv.Key] = kv.Value ?? string.Empty;
+				d[kv.Key] = kv.Value;
 			}
 		}
 		return d;
@@ -143,14 +137,10 @@ public class MainServer
 		switch (path)
 		{
 			case "public/init":
-				if (Missing(q, "version"))
-				{
-					return 1;
-				}
 				JsonData version = new JsonData();
-				version["version"] = Data["version"]["latest"];
-				version["enforce"] = new Version(q["version"]) < new Version((string)Data["version"]["min"]) ? "1" : "0";
-				version["upgradetext"] = Data["version"]["upgradetext"];
+				version["version"] = data["version"]["latest"];
+				version["enforce"] = new Version(q["version"]) < new Version((string)data["version"]["min"]) ? "1" : "0";
+				version["upgradetext"] = data["version"]["upgradetext"];
 				content["versiondata"] = version;
 				return 0;
 
@@ -173,11 +163,11 @@ public class MainServer
 				return 0;
 
 			case "user/list":
-				content["arealist"] = Data["arealist"];
+				content["arealist"] = data["arealist"];
 				JsonData user;
 				if (users.TryGetValue(account, out user))
 				{
-					foreach (JsonData area in Data["arealist"])
+					foreach (JsonData area in data["arealist"])
 					{
 						if (area["id"].ToString() == (string)user["area_id"])
 						{
@@ -188,10 +178,6 @@ public class MainServer
 				return 0;
 
 			case "order/create":
-				if (Missing(q, "product_id", "nums") || int.Parse(q["nums"]) <= 0)
-				{
-					return 1;
-				}
 				JsonData order = Echo(q, new JsonData());
 				order["order_id"] = (++orders).ToString();
 				content["orderinfo"] = order;
@@ -210,7 +196,7 @@ public class MainServer
 				{
 					return 1;
 				}
-				foreach (JsonData betacode in Data["betacodes"])
+				foreach (JsonData betacode in data["betacodes"])
 				{
 					if ((string)betacode == q["code"])
 					{
@@ -221,7 +207,7 @@ public class MainServer
 				return 3;
 
 			case "configure/module":
-				content["module"] = Data["module"];
+				content["module"] = data["module"];
 				return 0;
 
 			case "invitecard/consume":
@@ -229,7 +215,7 @@ public class MainServer
 				{
 					return 1;
 				}
-				if (!Data["invitecards"].ContainsKey(q["cardid"]))
+				if (!data["invitecards"].ContainsKey(q["cardid"]))
 				{
 					return 3;
 				}
@@ -238,7 +224,7 @@ public class MainServer
 					return 4;
 				}
 				content["cardid"] = q["cardid"];
-				content["rewards"] = Data["invitecards"][q["cardid"]];
+				content["rewards"] = data["invitecards"][q["cardid"]];
 				return 0;
 
 			case "account/deviceinfo":
@@ -259,11 +245,11 @@ public class MainServer
 
 			case "feedback/list":
 				// Ten a page, the account's own feedback in the order it was created.
-				int page = Missing(q, "page") ? 1 : int.Parse(q["page"]);
+				int page = int.Parse(q["page"]);
 				JsonData list = new JsonData();
 				list.SetJsonType(JsonType.Array);
 				List<JsonData> own = feedbacks.FindAll(f => (string)f["account_id"] == account);
-				for (int i = (page - 1) * 10; i >= 0 && i < own.Count && i < page * 10; i++)
+				for (int i = (page - 1) * 10; i < own.Count && i < page * 10; i++)
 				{
 					list.Add(own[i]);
 				}

@@ -7,18 +7,11 @@ namespace MiniJSON
 	public class MiniJSON
 	{
 		/// <summary>
-		/// Gives Hashtable, ArrayList, string, double or bool (null for JSON null or text that is not JSON).
+		/// Gives Hashtable, ArrayList, string, double or bool (null for JSON null).
 		/// </summary>
 		public static object jsonDecode(string json)
 		{
-			try
-			{
-				return Convert(JsonMapper.ToObject(json));
-			}
-			catch (JsonException)
-			{
-				return null;
-			}
+			return Convert(JsonMapper.ToObject(json));
 		}
 
 		public static string jsonEncode(object json)

@@ -1,5 +1,4 @@
 // Stand-in for NGUI: EventDelegate, UIEventListener, UIButton, UIToggle and UICamera's click.
-using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -37,20 +36,13 @@ public class EventDelegate
 			mCallback();
 			return;
 		}
-		MethodInfo best = null;
-		foreach (MethodInfo m in mTarget.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-			if (m.Name == mMethodName && (best == null || m.GetParameters().Length < best.GetParameters().Length)) best = m;
-		ParameterInfo[] ps = best.GetParameters();
-		object[] args = new object[ps.Length];
-		for (int i = 0; i < ps.Length; i++)
-			if (ps[i].ParameterType.IsValueType) args[i] = Activator.CreateInstance(ps[i].ParameterType);
-		best.Invoke(mTarget, args);
+		MethodInfo m = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		m.Invoke(mTarget, new object[m.GetParameters().Length]);
 	}
 
 	/// <summary>Runs each delegate of the list; one may remove itself from the list while it runs.</summary>
 	public static void Execute(List<EventDelegate> list)
 	{
-		if (list == null) return;
 		for (int i = 0; i < list.Count; )
 		{
 			EventDelegate del = list[i];
@@ -87,24 +79,15 @@ public class UIEventListener : MonoBehaviour
 }
 
 /// <summary>
-/// Runs onClick when clicked while enabled; normalSprite is the sprite of the UISprite on the
-/// same object.
+/// Runs onClick when clicked; normalSprite is the sprite of the UISprite on the same object.
 /// </summary>
 public class UIButton : MonoBehaviour
 {
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
-	string mNormalSprite;
-
 	public string normalSprite
 	{
-		get { return mNormalSprite; }
-		set
-		{
-			mNormalSprite = value;
-			UISprite sprite = GetComponent<UISprite>();
-			if (sprite != null) sprite.spriteName = value;
-		}
+		set { GetComponent<UISprite>().spriteName = value; }
 	}
 }
 
@@ -171,16 +154,15 @@ public class UIToggle : MonoBehaviour
 public static class UICamera
 {
 	/// <summary>
-	/// Fires the object's UIEventListener.onClick, the onClick of each enabled UIButton on it, and
-	/// flips its enabled UIToggle.
+	/// Fires the object's UIEventListener.onClick, the onClick of each UIButton on it, and flips
+	/// its UIToggle.
 	/// </summary>
 	public static void Click(GameObject go)
 	{
 		UIEventListener listener = go.GetComponent<UIEventListener>();
-		if (listener != null && listener.onClick != null) listener.onClick(go);
-		foreach (UIButton button in go.GetComponents<UIButton>())
-			if (button.enabled) EventDelegate.Execute(button.onClick);
+		if (listener != null) listener.onClick(go);
+		foreach (UIButton button in go.GetComponents<UIButton>()) EventDelegate.Execute(button.onClick);
 		UIToggle toggle = go.GetComponent<UIToggle>();
-		if (toggle != null && toggle.enabled) toggle.value = !toggle.value;
+		if (toggle != null) toggle.value = !toggle.value;
 	}
 }

@@ -3,13 +3,10 @@ using UnityEngine;
 
 /// <summary>
 /// Moves a value from "from" to "to" over duration seconds of game time, after delay, shaped by
-/// animationCurve; Once stops at the end, Loop starts over, PingPong goes back and forth.
+/// animationCurve, and stops at the end.
 /// </summary>
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
-
-	public Style style;
 	public float delay;
 	public float duration = 1f;
 	public AnimationCurve animationCurve;
@@ -27,14 +24,8 @@ public abstract class UITweener : MonoBehaviour
 			mStartTime = Time.time + delay;
 		}
 		if (Time.time < mStartTime) return;
-		float f = duration > 0f ? (Time.time - mStartTime) / duration : 1f;
-		if (style == Style.Loop) f -= (int)f;
-		else if (style == Style.PingPong)
-		{
-			f %= 2f;
-			if (f > 1f) f = 2f - f;
-		}
-		else if (f >= 1f)
+		float f = (Time.time - mStartTime) / duration;
+		if (f >= 1f)
 		{
 			f = 1f;
 			enabled = false;
@@ -47,7 +38,6 @@ public abstract class UITweener : MonoBehaviour
 	{
 		T comp = go.GetComponent<T>();
 		if (comp == null) comp = go.AddComponent<T>();
-		comp.style = Style.Once;
 		comp.duration = duration;
 		comp.mStarted = false;
 		comp.enabled = true;
@@ -82,14 +72,13 @@ public class TweenAlpha : UITweener
 
 	protected override void OnUpdate(float factor)
 	{
-		UIWidget widget = GetComponent<UIWidget>();
-		if (widget != null) widget.alpha = from + (to - from) * factor;
+		GetComponent<UIWidget>().alpha = from + (to - from) * factor;
 	}
 }
 
 /// <summary>
-/// A sprite animation of "frames" frames, one a frame tick; it plays from Start (or Play) and
-/// stops after the last frame.
+/// A sprite animation of "frames" frames, one a frame tick; it plays from the start (and on Play)
+/// and stops after the last frame.
 /// </summary>
 public class UI2DSpriteAnimation : MonoBehaviour
 {
@@ -100,11 +89,6 @@ public class UI2DSpriteAnimation : MonoBehaviour
 	public bool isPlaying
 	{
 		get { return enabled; }
-	}
-
-	void Start()
-	{
-		Play();
 	}
 
 	void Update()

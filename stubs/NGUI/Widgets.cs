@@ -4,7 +4,6 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-	public int width = 100;
 	public int height = 100;
 	public float alpha = 1f;
 }
@@ -80,13 +79,11 @@ public class UIScrollView : MonoBehaviour
 }
 
 /// <summary>
-/// Lays its children out in cells, left to right, maxPerLine a row (0: one row).
+/// Lays its children out in one row of cells, left to right.
 /// </summary>
 public class UIGrid : MonoBehaviour
 {
 	public float cellWidth = 200f;
-	public float cellHeight = 200f;
-	public int maxPerLine;
 	public bool repositionNow;
 
 	void Start()
@@ -111,52 +108,32 @@ public class UIGrid : MonoBehaviour
 	}
 
 	/// <summary>Takes the child out of the grid and destroys it.</summary>
-	public bool RemoveChild(Transform t)
+	public void RemoveChild(Transform t)
 	{
-		if (t.parent != transform) return false;
 		Destroy(t.gameObject);
 		Reposition();
-		return true;
 	}
 
 	public void Reposition()
 	{
 		int i = 0;
-		foreach (Transform t in GetChildList())
-		{
-			int x = maxPerLine > 0 ? i % maxPerLine : i;
-			int y = maxPerLine > 0 ? i / maxPerLine : 0;
-			t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, t.localPosition.z);
-			i++;
-		}
+		foreach (Transform t in GetChildList()) t.localPosition = new Vector3(cellWidth * i++, 0f, t.localPosition.z);
 	}
 }
 
-/// <summary>
-/// Holds the lines added to it, oldest first, and shows them in its label (textLabel, or the
-/// UILabel on the same object).
-/// </summary>
+/// <summary>Holds the lines added to it, oldest first.</summary>
 public class UITextList : MonoBehaviour
 {
-	public UILabel textLabel;
 	public List<string> lines = new List<string>();
 
 	public void Add(string text)
 	{
 		lines.Add(text);
-		Show();
 	}
 
 	public void Clear()
 	{
 		lines.Clear();
-		Show();
-	}
-
-	void Show()
-	{
-		if (textLabel == null) textLabel = GetComponent<UILabel>();
-		if (textLabel != null) textLabel.text = string.Join("\n", lines);
 	}
 }
 
@@ -166,13 +143,10 @@ public static class NGUITools
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
 		GameObject go = (GameObject)Object.Instantiate(prefab);
-		if (parent != null)
-		{
-			Transform t = go.transform;
-			t.parent = parent.transform;
-			t.localPosition = Vector3.zero;
-			t.localScale = Vector3.one;
-		}
+		Transform t = go.transform;
+		t.parent = parent.transform;
+		t.localPosition = Vector3.zero;
+		t.localScale = Vector3.one;
 		return go;
 	}
 }

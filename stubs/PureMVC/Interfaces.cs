@@ -6,8 +6,7 @@ namespace PureMVC.Interfaces
 	public interface INotification
 	{
 		string Name { get; }
-		object Body { get; set; }
-		string Type { get; set; }
+		object Body { get; }
 	}
 
 	public interface ICommand
@@ -18,10 +17,7 @@ namespace PureMVC.Interfaces
 	public interface IMediator
 	{
 		string MediatorName { get; }
-		object ViewComponent { get; set; }
 		IList<string> ListNotificationInterests();
 		void HandleNotification(INotification notification);
-		void OnRegister();
-		void OnRemove();
 	}
 }

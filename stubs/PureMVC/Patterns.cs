@@ -8,14 +8,12 @@ namespace PureMVC.Patterns
 	public class Notification : INotification
 	{
 		public string Name { get; private set; }
-		public object Body { get; set; }
-		public string Type { get; set; }
+		public object Body { get; private set; }
 
-		public Notification(string name, object body = null, string type = null)
+		public Notification(string name, object body)
 		{
 			Name = name;
 			Body = body;
-			Type = type;
 		}
 	}
 
@@ -49,12 +47,6 @@ namespace PureMVC.Patterns
 			list.Add(observer);
 		}
 
-		void RemoveObserver(string name, object observer)
-		{
-			List<object> list;
-			if (m_observerMap.TryGetValue(name, out list)) list.Remove(observer);
-		}
-
 		public void RegisterCommand(string notificationName, Type commandType)
 		{
 			// The observer is the name itself: it runs whatever command is mapped when notified.
@@ -62,22 +54,11 @@ namespace PureMVC.Patterns
 			m_commandMap[notificationName] = commandType;
 		}
 
-		public void RemoveCommand(string notificationName)
-		{
-			if (m_commandMap.Remove(notificationName)) RemoveObserver(notificationName, notificationName);
-		}
-
-		public bool HasCommand(string notificationName)
-		{
-			return m_commandMap.ContainsKey(notificationName);
-		}
-
 		public void RegisterMediator(IMediator mediator)
 		{
 			if (m_mediatorMap.ContainsKey(mediator.MediatorName)) return;
 			m_mediatorMap[mediator.MediatorName] = mediator;
 			foreach (string name in mediator.ListNotificationInterests()) AddObserver(name, mediator);
-			mediator.OnRegister();
 		}
 
 		public IMediator RetrieveMediator(string mediatorName)
@@ -87,35 +68,26 @@ namespace PureMVC.Patterns
 			return mediator;
 		}
 
-		public IMediator RemoveMediator(string mediatorName)
+		public void RemoveMediator(string mediatorName)
 		{
 			IMediator mediator;
-			if (!m_mediatorMap.TryGetValue(mediatorName, out mediator)) return null;
-			foreach (string name in mediator.ListNotificationInterests()) RemoveObserver(name, mediator);
-			m_mediatorMap.Remove(mediatorName);
-			mediator.OnRemove();
-			return mediator;
+			if (!m_mediatorMap.Remove(mediatorName, out mediator)) return;
+			foreach (string name in mediator.ListNotificationInterests()) m_observerMap[name].Remove(mediator);
 		}
 
-		public bool HasMediator(string mediatorName)
-		{
-			return m_mediatorMap.ContainsKey(mediatorName);
-		}
-
-		public void SendNotification(string notificationName, object body = null, string type = null)
+		public void SendNotification(string notificationName, object body = null)
 		{
 			List<object> list;
 			if (!m_observerMap.TryGetValue(notificationName, out list)) return;
-			INotification notification = new Notification(notificationName, body, type);
+			INotification notification = new Notification(notificationName, body);
 			// A copy, as observers may register or remove others while being notified.
 			foreach (object observer in list.ToArray())
 			{
 				IMediator mediator = observer as IMediator;
-				Type commandType;
 				if (mediator != null)
 					mediator.HandleNotification(notification);
-				else if (m_commandMap.TryGetValue(notificationName, out commandType))
-					((ICommand)Activator.CreateInstance(commandType)).Execute(notification);
+				else
+					((ICommand)Activator.CreateInstance(m_commandMap[notificationName])).Execute(notification);
 			}
 		}
 	}
@@ -127,9 +99,9 @@ namespace PureMVC.Patterns
 			get { return PureMVC.Patterns.Facade.Instance; }
 		}
 
-		public virtual void SendNotification(string notificationName, object body = null, string type = null)
+		public void SendNotification(string notificationName, object body = null)
 		{
-			Facade.SendNotification(notificationName, body, type);
+			Facade.SendNotification(notificationName, body);
 		}
 	}
 
@@ -147,25 +119,15 @@ namespace PureMVC.Patterns
 	{
 		public const string NAME = "Mediator";
 
-		protected string m_mediatorName;
 		protected object m_viewComponent;
 
-		public Mediator(string mediatorName = NAME, object viewComponent = null)
+		public Mediator(string mediatorName, object viewComponent = null)
 		{
-			m_mediatorName = mediatorName;
+			MediatorName = mediatorName;
 			m_viewComponent = viewComponent;
 		}
 
-		public virtual string MediatorName
-		{
-			get { return m_mediatorName; }
-		}
-
-		public virtual object ViewComponent
-		{
-			get { return m_viewComponent; }
-			set { m_viewComponent = value; }
-		}
+		public string MediatorName { get; private set; }
 
 		public virtual IList<string> ListNotificationInterests()
 		{
@@ -173,9 +135,5 @@ namespace PureMVC.Patterns
 		}
 
 		public virtual void HandleNotification(INotification notification) { }
-
-		public virtual void OnRegister() { }
-
-		public virtual void OnRemove() { }
 	}
 }

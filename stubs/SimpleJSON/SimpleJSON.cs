@@ -20,10 +20,7 @@ namespace SimpleJSON
 		public virtual string Value
 		{
 			get { return ""; }
-			set { }
 		}
-
-		public virtual void Add(string aKey, JSONNode aItem) { }
 
 		internal virtual void Write(JsonWriter writer)
 		{
@@ -59,7 +56,7 @@ namespace SimpleJSON
 			if (data.IsArray)
 			{
 				JSONArray node = new JSONArray();
-				for (int i = 0; i < data.Count; i++) node.Add(null, From(data[i]));
+				for (int i = 0; i < data.Count; i++) node.Add(From(data[i]));
 				return node;
 			}
 			if (data.IsBoolean) return new JSONData((bool)data ? "true" : "false");
@@ -70,7 +67,7 @@ namespace SimpleJSON
 
 	public class JSONData : JSONNode
 	{
-		string m_Data;
+		readonly string m_Data;
 
 		public JSONData(string aData)
 		{
@@ -80,7 +77,6 @@ namespace SimpleJSON
 		public override string Value
 		{
 			get { return m_Data; }
-			set { m_Data = value; }
 		}
 	}
 
@@ -99,7 +95,7 @@ namespace SimpleJSON
 			set { Add(aKey, value); }
 		}
 
-		public override void Add(string aKey, JSONNode aItem)
+		public void Add(string aKey, JSONNode aItem)
 		{
 			if (!m_Dict.ContainsKey(aKey)) m_Keys.Add(aKey);
 			m_Dict[aKey] = aItem;
@@ -121,7 +117,7 @@ namespace SimpleJSON
 	{
 		readonly List<JSONNode> m_List = new List<JSONNode>();
 
-		public override void Add(string aKey, JSONNode aItem)
+		public void Add(JSONNode aItem)
 		{
 			m_List.Add(aItem);
 		}

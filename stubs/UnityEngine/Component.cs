@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine): Component, Behaviour, MonoBehaviour and Transform.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -29,21 +28,6 @@ namespace UnityEngine
 		{
 			return gameObject.GetComponentInChildren<T>();
 		}
-
-		// A fresh copy of this component's fields, not woken yet.
-		internal Component Copy(GameObject go)
-		{
-			Component c = (Component)MemberwiseClone();
-			c.gameObject = go;
-			if (c is MonoBehaviour m) m.awoken = m.started = false;
-			return c;
-		}
-
-		internal void Kill()
-		{
-			destroyed = true;
-			if (this is MonoBehaviour m && m.awoken) Frame.Call(m, "OnDestroy");
-		}
 	}
 
 	public class Behaviour : Component
@@ -61,10 +45,12 @@ namespace UnityEngine
 			Frame.invokes.Add((this, methodName, Frame.now + time));
 		}
 
-		/// <summary>Runs the routine now up to its first "yield return null", then one step a frame tick.</summary>
+		/// <summary>Runs the routine to its end now: what it yields (a WWW) is done already.</summary>
 		public void StartCoroutine(IEnumerator routine)
 		{
-			Frame.Step(this, routine);
+			while (routine.MoveNext())
+			{
+			}
 		}
 	}
 
@@ -124,8 +110,7 @@ namespace UnityEngine
 		{
 			Detach();
 			mParent = p;
-			if (p is object) p.children.Add(this);
-			else if (!gameObject.asset) Frame.roots.Add(gameObject);
+			p.children.Add(this);
 		}
 	}
 }

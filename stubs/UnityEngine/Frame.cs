@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): the player loop (Frame, not in Unity) and Time.
 using System;
-using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Reflection;
@@ -8,15 +7,14 @@ using System.Reflection;
 namespace UnityEngine
 {
 	/// <summary>
-	/// What the engine does each frame: posted actions, Start and Update of the scripts, due
-	/// Invokes and coroutine steps.
+	/// What the engine does each frame: posted actions, Start and Update of the scripts and due
+	/// Invokes.
 	/// </summary>
 	public static class Frame
 	{
 		internal static List<GameObject> roots = new List<GameObject>();
 		internal static List<(MonoBehaviour m, string name, double at)> invokes = new List<(MonoBehaviour, string, double)>();
 		internal static double now;
-		static List<(MonoBehaviour m, IEnumerator e)> waiting = new List<(MonoBehaviour, IEnumerator)>();
 		static ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -47,10 +45,6 @@ namespace UnityEngine
 					invokes.Remove(t);
 					if (!t.m.destroyed) Call(t.m, t.name);
 				}
-			var steps = waiting.ToArray();
-			waiting.Clear();
-			foreach (var s in steps)
-				if (!s.m.destroyed) Step(s.m, s.e);
 		}
 
 		/// <summary>Destroys every scene object and forgets queued work and time.</summary>
@@ -59,7 +53,6 @@ namespace UnityEngine
 			foreach (GameObject root in roots.ToArray()) Object.Destroy(root);
 			posted.Clear();
 			invokes.Clear();
-			waiting.Clear();
 			now = 0;
 		}
 
@@ -76,30 +69,17 @@ namespace UnityEngine
 			foreach (Transform t in go.transform) Collect(t.gameObject, list);
 		}
 
-		// Runs a coroutine on; a yielded object (a WWW) is done at once, null waits a tick.
-		internal static void Step(MonoBehaviour m, IEnumerator e)
-		{
-			while (e.MoveNext())
-				if (e.Current == null)
-				{
-					waiting.Add((m, e));
-					return;
-				}
-		}
-
-		/// <summary>The method without parameters of that name on the type or a base, private too.</summary>
-		internal static MethodInfo Method(Type type, string name)
-		{
-			MethodInfo mi;
-			if (methods.TryGetValue((type, name), out mi)) return mi;
-			for (Type t = type; t != null && mi == null; t = t.BaseType)
-				mi = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, Type.EmptyTypes);
-			return methods[(type, name)] = mi;
-		}
-
+		/// <summary>Calls the method without parameters of that name on the type or a base, private too.</summary>
 		internal static void Call(object target, string name)
 		{
-			MethodInfo mi = Method(target.GetType(), name);
+			Type type = target.GetType();
+			MethodInfo mi;
+			if (!methods.TryGetValue((type, name), out mi))
+			{
+				for (Type t = type; t != null && mi == null; t = t.BaseType)
+					mi = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, Type.EmptyTypes);
+				methods[(type, name)] = mi;
+			}
 			// As in Unity, an exception in a script's message is logged and the frame goes on.
 			try { if (mi != null) mi.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null); }
 			catch (Exception e) { Debug.LogError(e); }

@@ -10,7 +10,7 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		internal bool asset;
 		internal bool self = true;
-		internal JsonElement? layout;
+		internal JsonElement layout;
 
 		public Transform transform { get; private set; }
 
@@ -44,7 +44,6 @@ namespace UnityEngine
 
 		public bool active
 		{
-			get { return activeInHierarchy; }
 			set { SetActive(value); }
 		}
 
@@ -140,24 +139,24 @@ namespace UnityEngine
 		// Calls Awake on every behaviour of the active part of this tree that has not woken yet.
 		internal void Activate()
 		{
-			if (asset) return;
+			if (asset || !activeInHierarchy) return;
 			foreach (Component c in components.ToArray())
-			{
-				MonoBehaviour m = c as MonoBehaviour;
-				if (m != null && !m.awoken && activeInHierarchy)
+				if (c is MonoBehaviour m && !m.awoken && activeInHierarchy)
 				{
 					m.awoken = true;
 					Frame.Call(m, "Awake");
 				}
-			}
-			if (activeInHierarchy)
-				foreach (Transform t in transform) t.gameObject.Activate();
+			foreach (Transform t in transform) t.gameObject.Activate();
 		}
 
 		internal void Kill()
 		{
 			destroyed = true;
-			foreach (Component c in components) c.Kill();
+			foreach (Component c in components)
+			{
+				c.destroyed = true;
+				if (c is MonoBehaviour m && m.awoken) Frame.Call(m, "OnDestroy");
+			}
 			foreach (Transform t in transform) t.gameObject.Kill();
 		}
 	}

@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine): Object, the base of scene objects and assets (Instantiate, Destroy).
-using System;
-
 namespace UnityEngine
 {
 	public class Object
@@ -40,40 +38,25 @@ namespace UnityEngine
 			return base.GetHashCode();
 		}
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return (T)Instantiate((Object)original);
-		}
-
 		/// <summary>
-		/// A live copy in the scene named "name(Clone)": a prefab read from its layout is built anew
-		/// from it, anything else is cloned. Awake runs once the whole tree is set.
+		/// A live copy of a prefab (a GameObject read from its layout) in the scene, named
+		/// "name(Clone)" and built anew from the layout. Awake runs once the whole tree is set.
 		/// </summary>
 		public static Object Instantiate(Object original)
 		{
-			Component c = original as Component;
-			GameObject src = c != null ? c.gameObject : (GameObject)original;
-			GameObject copy = src.layout != null ? Prefab.Build(src.layout.Value, src.name, false) : Prefab.Clone(src);
+			GameObject src = (GameObject)original;
+			GameObject copy = Prefab.Build(src.layout, src.name, false);
 			copy.name = src.name + "(Clone)";
 			copy.Activate();
-			return c != null ? copy.components[src.components.IndexOf(c)] : copy;
+			return copy;
 		}
 
-		/// <summary>Takes a GameObject out of the scene, or a component off its object; OnDestroy runs.</summary>
+		/// <summary>Takes a GameObject and its tree out of the scene; OnDestroy runs.</summary>
 		public static void Destroy(Object obj)
 		{
-			GameObject go = obj as GameObject;
-			Component c = obj as Component;
-			if (go != null)
-			{
-				go.transform.Detach();
-				go.Kill();
-			}
-			else if (c != null && !(c is Transform))
-			{
-				c.gameObject.components.Remove(c);
-				c.Kill();
-			}
+			GameObject go = (GameObject)obj;
+			go.transform.Detach();
+			go.Kill();
 		}
 	}
 }

@@ -17,11 +17,6 @@ namespace UnityEngine
 	{
 		static Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 
-		public static Object Load(string path)
-		{
-			return Load(path, typeof(Object));
-		}
-
 		public static T Load<T>(string path) where T : Object
 		{
 			return (T)Load(path, typeof(T));
@@ -29,7 +24,7 @@ namespace UnityEngine
 
 		/// <summary>
 		/// A texture is a blank one named after the path; anything else is the prefab of
-		/// Resources/PATH.prefab (or its component of the type), null when there is no such file.
+		/// Resources/PATH.prefab, null when there is no such file.
 		/// </summary>
 		public static Object Load(string path, Type type)
 		{
@@ -42,11 +37,11 @@ namespace UnityEngine
 				JsonDocumentOptions options = new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true };
 				go = prefabs[path] = Prefab.Build(JsonDocument.Parse(File.ReadAllText(file), options).RootElement, Path.GetFileName(path), true);
 			}
-			return typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : go;
+			return go;
 		}
 	}
 
-	/// <summary>Builds object trees from prefab layouts and clones scene objects.</summary>
+	/// <summary>Builds object trees from prefab layouts.</summary>
 	static class Prefab
 	{
 		const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -83,11 +78,7 @@ namespace UnityEngine
 			if (e.TryGetProperty("active", out v)) go.self = v.GetBoolean();
 			if (parent is object) go.transform.Move(parent);
 			if (e.TryGetProperty("components", out v))
-				foreach (JsonElement c in v.EnumerateArray())
-				{
-					string type = c.GetProperty("type").GetString();
-					comps.Add((type == "Transform" ? go.transform : go.Add(FindType(type)), c));
-				}
+				foreach (JsonElement c in v.EnumerateArray()) comps.Add((go.Add(FindType(c.GetProperty("type").GetString())), c));
 			if (e.TryGetProperty("children", out v))
 				foreach (JsonElement c in v.EnumerateArray()) Node(c, "GameObject", asset, go.transform, comps);
 			return go;
@@ -158,54 +149,6 @@ namespace UnityEngine
 					return v.GetBoolean();
 			}
 			return null;
-		}
-
-		/// <summary>A copy of a scene object's tree; references into the tree point into the copy.</summary>
-		internal static GameObject Clone(GameObject src)
-		{
-			Dictionary<object, object> map = new Dictionary<object, object>();
-			GameObject copy = Copy(src, null, map);
-			foreach (object o in map.Values)
-				if (o is Component c && !(c is Transform))
-					for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
-						foreach (FieldInfo f in t.GetFields(All))
-						{
-							object v = f.GetValue(c);
-							if (v != null) f.SetValue(c, Remap(v, map));
-						}
-			return copy;
-		}
-
-		static GameObject Copy(GameObject src, Transform parent, Dictionary<object, object> map)
-		{
-			GameObject go = new GameObject(src.name, false);
-			go.self = src.self;
-			if (parent is object) go.transform.Move(parent);
-			go.transform.localPosition = src.transform.localPosition;
-			go.transform.localScale = src.transform.localScale;
-			map[src] = go;
-			map[src.transform] = go.transform;
-			foreach (Component c in src.components)
-				if (!(c is Transform)) go.components.Add((Component)(map[c] = c.Copy(go)));
-			foreach (Transform t in src.transform) Copy(t.gameObject, go.transform, map);
-			return go;
-		}
-
-		static object Remap(object v, Dictionary<object, object> map)
-		{
-			object r;
-			if (v is Object) return map.TryGetValue(v, out r) ? r : v;
-			Type t = v.GetType();
-			Type et = t.IsArray ? t.GetElementType() : t.IsGenericType ? t.GetGenericArguments()[0] : null;
-			if (!(v is IList) || !typeof(Object).IsAssignableFrom(et)) return v;
-			IList list = t.IsArray ? (IList)((Array)v).Clone() : (IList)Activator.CreateInstance(t);
-			int i = 0;
-			foreach (object x in (IList)v)
-			{
-				if (t.IsArray) list[i++] = x == null ? null : Remap(x, map);
-				else list.Add(x == null ? null : Remap(x, map));
-			}
-			return list;
 		}
 	}
 }

@@ -39,10 +39,10 @@ namespace UnityEngine
 			prefs[key] = value;
 		}
 
-		public static string GetString(string key, string defaultValue = "")
+		public static string GetString(string key)
 		{
 			object v;
-			return prefs.TryGetValue(key, out v) && v is string s ? s : defaultValue;
+			return prefs.TryGetValue(key, out v) && v is string s ? s : "";
 		}
 
 		public static int GetInt(string key, int defaultValue = 0)

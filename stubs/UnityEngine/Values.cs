@@ -69,7 +69,6 @@ namespace UnityEngine
 		/// <summary>The curve's value at time: cubic Hermite between keys, flat outside them.</summary>
 		public float Evaluate(float time)
 		{
-			if (keys.Length == 0) return 0;
 			if (time <= keys[0].time) return keys[0].value;
 			for (int i = 1; i < keys.Length; i++)
 			{
