@@ -1,4 +1,3 @@
-using PureMVC.Interfaces;
 using UnityEngine;
 
 /// <summary>

@@ -2,15 +2,9 @@ using UnityEngine;
 
 public class GameUtil
 {
-	/// <summary>
-	/// Sets the object's active state when it differs.
-	/// </summary>
 	public static void UpdateActive2Object(GameObject go, bool active)
 	{
-		if (go.activeSelf != active)
-		{
-			go.SetActive(active);
-		}
+		go.SetActive(active);
 	}
 
 	public static string GetIconId(string icon)

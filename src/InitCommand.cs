@@ -1,5 +1,4 @@
 using System;
-using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>

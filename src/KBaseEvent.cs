@@ -1,14 +1,12 @@
 /// <summary>
-/// What an event listener receives: the event name and its arguments.
+/// What an event listener receives: the event's arguments.
 /// </summary>
 public class KBaseEvent<TKey, TArgs>
 {
-	public TKey type;
 	public TArgs data;
 
-	public KBaseEvent(TKey type, TArgs data)
+	public KBaseEvent(TArgs data)
 	{
-		this.type = type;
 		this.data = data;
 	}
 }

@@ -5,7 +5,7 @@ using System;
 /// </summary>
 public class KUIContent : BaseUIContent
 {
-	KDispatcher kEvents;
+	KDispatcher kEvents = new KDispatcher();
 
 	public virtual void Awake()
 	{
@@ -13,18 +13,11 @@ public class KUIContent : BaseUIContent
 
 	public void AddKEventListener(string type, Action<KBaseEvent<string, KEventArgs>> listener)
 	{
-		if (kEvents == null)
-		{
-			kEvents = new KDispatcher();
-		}
 		kEvents.AddEventListener(type, listener);
 	}
 
 	public void DispatchKEvent(string type, KEventArgs args)
 	{
-		if (kEvents != null)
-		{
-			kEvents.Dispach(type, args);
-		}
+		kEvents.Dispach(type, args);
 	}
 }

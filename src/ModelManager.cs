@@ -37,7 +37,7 @@ public class KDispatcher
 		{
 			return;
 		}
-		KBaseEvent<string, KEventArgs> e = new KBaseEvent<string, KEventArgs>(type, args);
+		KBaseEvent<string, KEventArgs> e = new KBaseEvent<string, KEventArgs>(args);
 		// A copy, as a listener may add or remove listeners while being called.
 		foreach (Action<KBaseEvent<string, KEventArgs>> listener in list.ToArray())
 		{

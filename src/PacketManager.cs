@@ -72,22 +72,6 @@ public class PacketManager
 		}
 	}
 
-	/// <summary>
-	/// Closes the connection; the next send opens a new one to the server the settings name.
-	/// </summary>
-	public void Close()
-	{
-		lock (sendLock)
-		{
-			if (client != null)
-			{
-				client.Close();
-			}
-			client = null;
-			stream = null;
-		}
-	}
-
 	private void read(object state)
 	{
 		NetworkStream s = (NetworkStream)state;
@@ -108,13 +92,11 @@ public class PacketManager
 		}
 		catch (Exception)
 		{
-			// The connection ended (closed by either side); the next send opens a new one.
+			// The server closed the connection; the next send opens a new one.
 			lock (sendLock)
 			{
-				if (stream == s)
-				{
-					Close();
-				}
+				client.Close();
+				client = null;
 			}
 		}
 	}

@@ -46,11 +46,7 @@ public class UIManager
 	GameObject AddToManager(GameObject prefab)
 	{
 		GameObject go = UnityEngine.Object.Instantiate(prefab) as GameObject;
-		GameObject manager = GameObject.Find("/UI Root/Manager");
-		if (manager != null)
-		{
-			go.transform.parent = manager.transform;
-		}
+		go.transform.parent = GameObject.Find("/UI Root/Manager").transform;
 		return go;
 	}
 
