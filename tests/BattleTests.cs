@@ -98,7 +98,7 @@ public class BattleTests
 		Transform view = World.BattleView();
 		Transform stat = view.Find("Battle Stat");
 		RoleModel roles = ModelManager.Instance.GetModel<RoleModel>();
-		roles.mainRole = new Player.RoleInfo { level = 10, exp = 2500 };
+		roles.mainRole = new Player.RoleInfo { level = 12, exp = 900 };
 		object active = null;
 		ModelManager.Instance.kDispatcher.AddEventListener(MainContain.BattleHintShow, e => active = e.data.data["active"]);
 
@@ -106,7 +106,7 @@ public class BattleTests
 			expRate = 1000, expRatio = 2, equipRate = 12, equipRatio = 3, coinRate = 500, coinRatio = 2 });
 		Assert.Equal("战斗次数：120/小时\n战斗胜率：95%\n经验获得：[00ff00]1000/小时 x 2[-]", Text(stat, "Labels/Label A"));
 		Assert.Equal("平均战斗时长：30/小时\n　　装备掉率：12% x 3\n　　银两获得：[00ff00]500/小时 x 2[-]", Text(stat, "Labels/Label B"));
-		Assert.Equal("[ff00ff]人物升级至LV11还需要7500经验，约需要3小时45分[-]", Text(stat, "Labels/Label C"));
+		Assert.Equal("[ff00ff]人物升级至LV13还需要13500经验，约需要6小时45分[-]", Text(stat, "Labels/Label C"));
 		Assert.True(On(view, "Content/Tip Button"));
 		Assert.Equal(true, active);
 
