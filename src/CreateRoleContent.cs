@@ -74,15 +74,15 @@ public class CreateRoleContent : KUIContent
         roleItemId = GetRoleItem();
         string roleName = GetComponentInChildrenByName<UILabel>(nameLabel, "Label").text;
 
-        // These checks only log; the create request is sent even with no class chosen or an empty
-        // name.
         if (roleItemId == 0)
         {
             Debug.LogError("请选择职业");
+            return;
         }
         if (string.IsNullOrEmpty(roleName))
         {
             Debug.LogError("姓名不能为空");
+            return;
         }
         Player.HPRoleCreate sco = new Player.HPRoleCreate();
         sco.roleItemId = roleItemId;

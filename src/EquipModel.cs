@@ -80,7 +80,7 @@ public class EquipModel : BaseModel
     public List<Equip.EquipInfo> getAllGodlyEquipByPart(int part, int godlyId, SortType sort, Equip.EquipInfo except)
     {
         return Sort(equips.Where(e => GetGodlyId(e) > 0 && (godlyId <= 0 || GetGodlyId(e) == godlyId)
-            && (part <= 0 || Data(e).part == part) && e.id != except.id), sort);
+            && (part <= 0 || Data(e).part == part) && (except == null || e.id != except.id)), sort);
     }
 
     /// <summary>

@@ -88,7 +88,7 @@ public class GodlyCompoundContent : KUIContent
         // A part of 0 is used when the other slot is empty.
         int part = otherEquip.GetEquipInfo() != null ? dataManager.GetData<equipData>(otherEquip.GetEquipInfo().equipId).part : 0;
 		
-		List<Equip.EquipInfo> equips = model.getAllGodlyEquipByPart(part,EquipModel.GetGodlyId(otherEquip.GetEquipInfo()),EquipModel.SortType.ASC,compoundEquip.GetEquipInfo());
+		List<Equip.EquipInfo> equips = model.getAllGodlyEquipByPart(part,EquipModel.GetGodlyId(otherEquip.GetEquipInfo()),EquipModel.SortType.ASC,otherEquip.GetEquipInfo());
 		
 		Params param = new Params();
 		param.Set("PROTO_VO", baseEquip.GetEquipInfo());

@@ -49,7 +49,7 @@ public class GodlySwallowContent : KUIContent
 	private void OnSelectEquip(KBaseEvent<string, KEventArgs> args)
 	{
 		BaseEquip beSwaEquip = (args.data.Get("TARGET")) as BaseEquip;
-		// Clicking an empty slot opens the picker; clicking a filled slot only clears it.
+		// Clicking an empty slot opens the picker; clicking a filled slot clears it and reprices.
 		if (beSwaEquip.GetEquipInfo() == null) {
 			EquipModel model = ModelManager.Instance.GetModel<EquipModel>();
 			List<Equip.EquipInfo> selectEquips = new List<Equip.EquipInfo>();
@@ -73,6 +73,7 @@ public class GodlySwallowContent : KUIContent
 			contentPop.AddKEventListener("ChangeEquipContent.EQUIP_SELECTED_V", OnSelected);
 		} else {
 			beSwaEquip.InitItem(null);
+			UpdateView(swallowEquip.GetEquipInfo());
 		}
 	}
 	/// <summary>
@@ -96,12 +97,10 @@ public class GodlySwallowContent : KUIContent
 	public override void show(Params param)
 	{
         base.show(param);
-        UpdateView(param.Get("PROTO_VO") as Equip.EquipInfo);
-		// The slots are cleared after UpdateView, so the cost shown when the screen opens may
-		// still count slots left over from the last time it was shown.
 		for (int i = 1; i <= 6; i++) {
 			beSwallowEquips[i].InitItem(null);
 		}
+        UpdateView(param.Get("PROTO_VO") as Equip.EquipInfo);
 
         ModelManager.Instance.AddModelListenner("RefreshEquipBagShow", OnRefresh);
 		ModelManager.Instance.AddModelListenner("ConsumCommand.ATTRIBUTE_REFRASH", OnRefresh);
@@ -206,8 +205,6 @@ public class GodlySwallowContent : KUIContent
 	public void AutoChooseEquip( )
 	{
 		EquipModel model = ModelManager.Instance.GetModel<EquipModel>();
-		// The cost counts every candidate item, but only the first six are placed into slots, so
-		// the shown price can cover more than the slots hold.
 		List<Equip.EquipInfo> equips = model.GetAllGodlyEquip(EquipModel.GetGodlyId(swallowEquip.GetEquipInfo()),-1, swallowEquip.GetEquipInfo());
 		if (equips.Count == 0)
 		{
@@ -221,7 +218,7 @@ public class GodlySwallowContent : KUIContent
 			coinLabel.text =
 			HTMLTextParser.FillParams(DataManager.Instance.parseLanSymbol("@CurrentOwnInfo"),
 				new[]
-				{ FormulaUtil.GetSwallowGlod(swallowEquip.GetEquipInfo(), equips).ToString(),GetModel<PlayerBasicInfoModel>().getCoin().ToString() });
+				{ FormulaUtil.GetSwallowGlod(swallowEquip.GetEquipInfo(), equips.GetRange(0, System.Math.Min(6, equips.Count))).ToString(),GetModel<PlayerBasicInfoModel>().getCoin().ToString() });
 		}
 
 		for (int i = 1; i <= 6; i++) {

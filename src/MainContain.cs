@@ -266,13 +266,13 @@ public class MainContain : BaseUIContent {
 
         // mainRole is dereferenced here without the null check used above, so this loop requires a
         // main role.
+        mercenaryNewMC.SetActive(false);
         foreach (Player.RoleInfo r in rm.RoleInfos) {
             if (r.roleId != rm.mainRole.roleId) {
                 int newInfo = em.GetNewInfoById(r.roleId);
 
                 // Bit (EquipID - 1) of newInfo marks a new item for that equip slot, so EquipID 3
-                // tests mask 4. Each role sets or clears the one shared badge, so the role checked
-                // last decides what remains.
+                // tests mask 4. Any role with a new item turns the shared badge on.
                 for (int i = 0; i < MercenaryContent.EquipIDs.Length; i++) {
                     if ((1 << (MercenaryContent.EquipIDs[i] - 1) & newInfo) > 0) {
                         if (!mercenaryNewMC.activeSelf) {
@@ -280,8 +280,6 @@ public class MainContain : BaseUIContent {
 
                         }
                         break;
-                    } else if (mercenaryNewMC.activeSelf) {
-                        mercenaryNewMC.SetActive(false);
                     }
                 }
             }

@@ -205,7 +205,7 @@ public class MercenaryBaptizeContent : KUIContent
                 }
                 else
                 {
-                    a_attributeLabel.text = "0";
+                    a_attributeLabel.text = temp.ToString();
                 }
             }
         }

@@ -18,8 +18,7 @@ public class RegestDayCommand : MacroCommand
         }
         catch { }
 
-        // Ends the loading entry named by SkillCommand, not this class's own LOADING_NAME.
-        LoadingMCManager.Instance.EndLoading(SkillCommand.LOADING_NAME);
+        LoadingMCManager.Instance.EndLoading(LOADING_NAME);
     }
 
     public static string LOADING_NAME = "RegestDayCommand";

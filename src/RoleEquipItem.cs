@@ -59,10 +59,7 @@ public class RoleEquipItem : BaseEquip
     /// </summary>
     public void UpdateNewEffect(bool isNew)
     {
-        if (!isNew)
-        {
-            newEquipEffect.SetActive(isNew);
-        }
+        newEquipEffect.SetActive(isNew);
     }
 	
 	// Update is called once per frame

@@ -100,7 +100,7 @@ public class EquipTests
 	public void SwallowAutoChoosesSixAndSendsFilledSlots()
 	{
 		World.Start();
-		Equip.EquipInfo eater = E(10, 41007, 5, 1);
+		Equip.EquipInfo eater = E(10, 41007, 5, 3);
 		eater.starExp = 30;
 		// seven items with only the first bonus; the others have other bonus slots or none
 		Bag(eater, E(11, 41002, 2, 1), E(12, 41001, 2, 2), E(13, 41004, 1, 1), E(14, 41003, 2, 1),
@@ -108,17 +108,18 @@ public class EquipTests
 			E(20, 41001, 2, 1, 4, 1), E(21, 41001), E(22, 41001, 0, 0, 4, 1));
 		Purse(500, 0);
 		GameObject screen = Pop("GodlySwallowContent", "PROTO_VO", eater);
-		Assert.Equal("30/100", Text(screen, "GodlyExpbar1/GodlyExpLabel"));
-		Assert.Equal(0.3f, screen.transform.Find("GodlyExpbar1/SliderBar").GetComponent<UISlider>().value, 3);
+		Assert.Equal("30/400", Text(screen, "GodlyExpbar1/GodlyExpLabel"));
+		Assert.Equal(0.075f, screen.transform.Find("GodlyExpbar1/SliderBar").GetComponent<UISlider>().value, 3);
 
 		Click(screen, "AutoChooseButton");
 		long[] slots = Enumerable.Range(1, 6).Select(i => Slot(screen, "content/BeSwallowItem" + i).id).ToArray();
 		Assert.Equal(new long[] { 12, 13, 15, 14, 16, 17 }, slots);
-		// the cost counts all seven candidates
-		Assert.Equal("8000(当前拥有：500)", Text(screen, "content/CoinLabel"));
+		// the cost counts the six in the slots, and a cleared slot leaves it
+		Assert.Equal("7000(当前拥有：500)", Text(screen, "content/CoinLabel"));
 
 		Click(screen, "content/BeSwallowItem2");
 		Assert.Null(Slot(screen, "content/BeSwallowItem2"));
+		Assert.Equal("6000(当前拥有：500)", Text(screen, "content/CoinLabel"));
 		Click(screen, "SwallowButton");
 		EquipOpr.HPEquipSwallow sent = World.Sent<EquipOpr.HPEquipSwallow>(5005);
 		Assert.Equal(10, sent.equipId);
@@ -131,6 +132,11 @@ public class EquipTests
 		Pick(13);
 		slots = Enumerable.Range(1, 6).Select(i => Slot(screen, "content/BeSwallowItem" + i).id).ToArray();
 		Assert.Equal(new long[] { 12, 15, 14, 16, 17, 11 }, slots);
+		// shown again, the slots are empty and so is the cost
+		Params again = new Params();
+		again.Set("PROTO_VO", eater);
+		screen.GetComponent<GodlySwallowContent>().show(again);
+		Assert.Equal("--(当前拥有：500)", Text(screen, "content/CoinLabel"));
 
 		Bag(eater, E(20, 41001, 2, 1, 4, 1), E(21, 41001));
 		screen = Pop("GodlySwallowContent", "PROTO_VO", eater);
@@ -157,6 +163,10 @@ public class EquipTests
 		Assert.Equal(new long[] { 31 }, Cells().Select(c => c.GetEquipInfo().id));
 		Pick(31);
 		Assert.Equal("攻击+1.5%\n暴击+1%", Text(screen, "AfterAttrLabel"));
+		// the target slot offers the other slot's kind, without the item already there
+		Click(screen, "content/CompoundItem");
+		Assert.Equal(new long[] { 30 }, Cells().Select(c => c.GetEquipInfo().id));
+		Pick(30);
 		Assert.Equal("[ff0000]3000(当前拥有：2000)", Text(screen, "CoinNumLabel"));
 		Assert.Equal("[00ff00]2000(当前拥有：2500)", Text(screen, "RepuNumLabel"));
 		Click(screen, "CompoundButton");
@@ -199,6 +209,7 @@ public class EquipTests
 		string after = "middle_contant/AfterAttribute/txt/AttrLabel";
 		Assert.Equal("[00ff00]120(+20)[-]", Text(screen, after + 1));
 		Assert.Equal("[ff0000]90(-10)[-]", Text(screen, after + 2));
+		Assert.Equal("100", Text(screen, after + 3));
 		Assert.True(screen.transform.Find("SureBts").gameObject.activeSelf);
 		Assert.False(screen.transform.Find("BaptizeBts").gameObject.activeSelf);
 
@@ -233,9 +244,9 @@ public class EquipTests
 		RoleEquipItem filled = NGUITools.AddChild(manager.gameObject, prefab).GetComponent<RoleEquipItem>();
 		filled.name = "1";
 		filled.InitItem(worn, role);
-		// what marks a new equip is outside this code; the item only hides it
 		GameObject effect = filled.transform.Find("new_mc").gameObject;
-		effect.SetActive(true);
+		filled.UpdateNewEffect(true);
+		Assert.True(effect.activeSelf);
 		World.Click(filled.gameObject);
 		Assert.NotNull(GameObject.Find("/UI Root/Manager/EquipOpContent(Clone)"));
 		Assert.False(effect.activeSelf);

@@ -153,6 +153,12 @@ public class LoginTests
 		UILabel name = panel.Find("Name/Label").GetComponent<UILabel>();
 		World.Click(panel.Find("RandomButton").gameObject);
 		Assert.Equal("请选择职业", name.text);
+		// Nothing is sent with no class chosen, nor (below) with no name.
+		int create = (int)ProtoDef.SubRole.CS_HP_ROLE_CREATE;
+		Func<int> sends = () => { World.Flush(); return World.Server.Frames.FindAll(f => f.Opcode == create).Count; };
+		int before = sends();
+		World.Click(panel.Find("CreateButton").gameObject);
+		Assert.Equal(before, sends());
 
 		// Classes 1-3 take the male last names (nameLib 3), 4-6 the female ones (nameLib 4).
 		foreach (int pick in new[] { 2, 5 })
@@ -171,6 +177,11 @@ public class LoginTests
 			Assert.Contains(name.text.Substring(2, 1), pick == 2 ? "龙峰杰刚毅豪" : "雪婷兰月萱玉");
 		}
 
+		string picked = name.text;
+		name.text = "";
+		World.Click(panel.Find("CreateButton").gameObject);
+		Assert.Equal(before, sends());
+		name.text = picked;
 		World.Click(panel.Find("CreateButton").gameObject);
 		Player.HPRoleCreate sent = World.Sent<Player.HPRoleCreate>((int)ProtoDef.SubRole.CS_HP_ROLE_CREATE);
 		Assert.Equal(5, sent.roleItemId);
@@ -196,8 +207,8 @@ public class LoginTests
 	public void RegisterCycleFrameEndsTheLoading()
 	{
 		World.Start();
-		LoadingMCManager.Instance.StartLoading(SkillCommand.LOADING_NAME);
+		LoadingMCManager.Instance.StartLoading(RegestDayCommand.LOADING_NAME);
 		World.Receive((int)Command.RegisterCycle, new Activity.HPRegisterCycleRet { registerSpaceDays = 3 });
-		Assert.DoesNotContain(SkillCommand.LOADING_NAME, LoadingMCManager.Instance.loadings);
+		Assert.DoesNotContain(RegestDayCommand.LOADING_NAME, LoadingMCManager.Instance.loadings);
 	}
 }

@@ -82,8 +82,11 @@ public class MainScreenTests
 		mercenary.roleId = 2;
 		mercenary.type = 2;
 		mercenary.prof = 1002;
+		// A second mercenary, checked last, with nothing new must not clear the first one's badge.
+		Player.RoleInfo archer = new Player.RoleInfo { roleId = 3, type = 2, prof = 1003 };
 		RoleModel rm = ModelManager.Instance.GetModel<RoleModel>();
 		rm.AddRoleInfo(mercenary);
+		rm.AddRoleInfo(archer);
 		GameObject newEquip = Node("FootMenu/buttons/Tab3/new_mc");
 		GameObject mercenaryNew = Node("Button6/new_mc");
 		GameObject full = Node("FootMenu/buttons/Tab4/Full_mc");
@@ -106,6 +109,7 @@ public class MainScreenTests
 		Dispatch(EquipOprCommand.REMOVE_EQUIPS);
 		Assert.False(full.activeSelf);
 		rm.roleInfos.Remove(mercenary);
+		rm.roleInfos.Remove(archer);
 	}
 
 	[Fact]
