@@ -14,9 +14,10 @@ public static class Program
 	{
 		GameServer game = new GameServer();
 		PlayerPrefs.SetString("ServerIPKey", "127.0.0.1");
-		PlayerPrefs.SetInt("ServerPortKey", game.Start());
+		int port = game.Start();
+		PlayerPrefs.SetInt("ServerPortKey", port);
 		MainServer account = new MainServer();
-		TGameSDK.MainServerURL = account.Start();
+		TGameSDK.MainServerURL = account.Start(port);
 
 		GameObject root = new GameObject("UI Root");
 		root.AddComponent<UIRoot>();

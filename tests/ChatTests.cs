@@ -109,6 +109,10 @@ public class ChatTests
 
 		World.Receive((int)ProtoDef.Response.SC_HP_Response, Msg(0, "阿青", "你好"));
 
-		Assert.NotNull(GameObject.Find("/UI Root/Manager/ChatContent(Clone)"));
+		GameObject pop = GameObject.Find("/UI Root/Manager/ChatContent(Clone)");
+		Assert.Equal("阿青", pop.transform.Find("Name").GetComponent<UILabel>().text);
+		Assert.Equal("你好", pop.transform.Find("Text").GetComponent<UILabel>().text);
+		World.Click(pop.transform.Find("OK Button").gameObject);
+		Assert.Null(GameObject.Find("/UI Root/Manager/ChatContent(Clone)"));
 	}
 }

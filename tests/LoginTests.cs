@@ -118,7 +118,7 @@ public class LoginTests
 
 			World.Click(all.Cast<Transform>().First().gameObject);
 			Assert.Equal("127.0.0.1", PlayerPrefs.GetString("ServerIPKey"));
-			Assert.Equal(8001, PlayerPrefs.GetInt("ServerPortKey"));
+			Assert.Equal(port, PlayerPrefs.GetInt("ServerPortKey"));
 			Assert.Equal(1, PlayerPrefs.GetInt("ServerId"));
 			Assert.Equal("青龙", PlayerPrefs.GetString("ServerNameKey"));
 			Assert.Equal("1", TGameSDK.AreaId);
@@ -149,7 +149,9 @@ public class LoginTests
 		RolesModel roles = SceneRoles();
 		Transform panel = UIManager.Instance.ShowPanel(UIManager.UIType.CreateRoleContent).transform;
 		Frame.Tick();
-		Assert.NotNull(GameObject.Find("/UI Root/Manager/PublicNotice(Clone)"));
+		Transform notice = GameObject.Find("/UI Root/Manager/PublicNotice(Clone)").transform;
+		Assert.Equal("提示", notice.Find("Title").GetComponent<UILabel>().text);
+		Assert.Equal("欢迎来到游戏！请选择职业，创建你的角色。", notice.Find("Text").GetComponent<UILabel>().text);
 		UILabel name = panel.Find("Name/Label").GetComponent<UILabel>();
 		World.Click(panel.Find("RandomButton").gameObject);
 		Assert.Equal("请选择职业", name.text);

@@ -13,6 +13,7 @@ using Xunit;
 public static class World
 {
 	public static GameServer Server;
+	static int port;
 
 	/// <summary>A fresh scene; the server, the connection and "Startup" are made once.</summary>
 	public static Transform Start()
@@ -29,7 +30,8 @@ public static class World
 		{
 			Server = new GameServer();
 			PlayerPrefs.SetString("ServerIPKey", "127.0.0.1");
-			PlayerPrefs.SetInt("ServerPortKey", Server.Start());
+			port = Server.Start();
+			PlayerPrefs.SetInt("ServerPortKey", port);
 			ApplicationFacade.GetInstance().SendNotification("Startup");
 			PacketManager.getInstance().Connect();
 		}
@@ -50,13 +52,13 @@ public static class World
 		return view.transform;
 	}
 
-	/// <summary>The account-server stand-in, started once, with TGameSDK.MainServerURL on it.</summary>
+	/// <summary>The account-server stand-in, started once on the game server's port, with TGameSDK.MainServerURL on it.</summary>
 	public static MainServer Account()
 	{
 		if (account == null)
 		{
 			account = new MainServer();
-			TGameSDK.MainServerURL = account.Start();
+			TGameSDK.MainServerURL = account.Start(port);
 		}
 		return account;
 	}

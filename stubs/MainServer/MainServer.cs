@@ -1,7 +1,8 @@
 // Stand-in for the account server behind TGameSDK.MainServerURL (a sign-in service, not rebuilt):
 // an HttpListener on 127.0.0.1 answering the paths SDKUtility calls with {"code":...,"content":...}.
 // Answers are built from the request; the server list, version, module switches, beta codes and
-// invite cards come from mainserver.json. Codes: 0 done, 1 a parameter is missing or malformed,
+// invite cards come from mainserver.json; the servers of the list are on the game-server port
+// the host hands it. Codes: 0 done, 1 a parameter is missing or malformed,
 // 2 the session is not valid, 3 unknown beta code or card, 4 the card was used already.
 using System;
 using System.Collections.Generic;
@@ -26,9 +27,13 @@ public class MainServer
 	/// <summary>
 	/// Listens on a free port of 127.0.0.1 and returns the base URL, ending in "/", for TGameSDK.MainServerURL.
 	/// </summary>
-	public string Start()
+	public string Start(int gamePort)
 	{
 		data = JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "MainServer", "mainserver.json")));
+		foreach (JsonData area in data["arealist"])
+		{
+			area["socketport"] = gamePort;
+		}
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;

@@ -5,8 +5,8 @@ using System.Collections.Generic;
 
 public class TGameSDK
 {
-	/// <summary>Base URL of the account server, ending in "/"; runs point it at the local stand-in.</summary>
-	public static string MainServerURL = "http://127.0.0.1:8000/";
+	/// <summary>Base URL of the account server, ending in "/"; the host sets it (runs: the local stand-in).</summary>
+	public static string MainServerURL = "";
 	public static string SCURITYCODE = "TGAMESDK";
 	public static string Version = "1.0.0";
 	public static string SdkVersion = "1.0.0";

@@ -28,7 +28,10 @@ namespace UnityEngine
 		{
 			now += deltaTime;
 			Action action;
-			while (posted.TryDequeue(out action)) action();
+			// A posted action (a server frame's handler) that throws is logged like a script's.
+			while (posted.TryDequeue(out action))
+				try { action(); }
+				catch (Exception e) { Debug.LogError(e); }
 			List<MonoBehaviour> list = new List<MonoBehaviour>();
 			foreach (GameObject root in roots.ToArray()) Collect(root, list);
 			foreach (MonoBehaviour m in list)
