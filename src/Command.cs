@@ -7,6 +7,7 @@ public enum Command
 {
 	// item
 	ItemUse = 2001,
+	ItemUseRet = 2002,
 
 	// battle
 	BattleSet = 3001,
@@ -24,6 +25,11 @@ public enum Command
 	// skill (4001 is the skill carry request)
 	SkillInfo = 4002,
 	SkillInfoSync = 4003,
+
+	// equip (requests 5005 swallow, 5007 extend, 5031 compound)
+	EquipSwallowRet = 5006,
+	EquipExtendRet = 5008,
+	EquipCompoundRet = 5032,
 
 	// chat
 	ChatSend = 7001,

@@ -27,6 +27,8 @@ public class InitCommand : SimpleCommand
 			(int)ProtoDef.SubRole.SC_HP_ROLE_REPLACE, (int)ProtoDef.SubRole.SC_HP_ROLE_BAPTIZE,
 			(int)ProtoDef.SubRole.SC_HP_ROLE_BAPTIZE_REPLACE, (int)ProtoDef.Response.SC_HP_Response);
 		Register(typeof(RegestDayCommand), (int)Command.RegisterCycle);
+		Register(typeof(ItemOprCommand), (int)Command.ItemUseRet);
+		Register(typeof(EquipOprCommand), (int)Command.EquipSwallowRet, (int)Command.EquipExtendRet, (int)Command.EquipCompoundRet);
 
 		Facade.RegisterCommand(RequestBattle.NAME, typeof(RequestBattle));
 		Facade.RegisterCommand(SendChatMessage.NAME, typeof(SendChatMessage));

@@ -148,6 +148,27 @@ public class EquipTests
 	}
 
 	[Fact]
+	public void SwallowReplyShowsTheNewLevelEmptiesUsedSlotsAndEndsTheWait()
+	{
+		World.Start();
+		Equip.EquipInfo eater = E(10, 41007, 5, 1);
+		Bag(eater, E(11, 41002, 2, 1), E(12, 41001, 2, 2));
+		GameObject screen = Pop("GodlySwallowContent", "PROTO_VO", eater);
+		Click(screen, "AutoChooseButton");
+		Click(screen, "SwallowButton");
+		Assert.Contains(EquipOprCommand.EQUIP_LOADINGNAME, LoadingMCManager.Instance.loadings);
+
+		EquipOpr.HPEquipOprRet ret = new EquipOpr.HPEquipOprRet { equipInfo = E(10, 41007, 5, 2) };
+		ret.equipInfo.starExp = 50;
+		ret.removedEquipIds.AddRange(new long[] { 11, 12 });
+		World.Receive((int)Command.EquipSwallowRet, ret);
+		Assert.Equal("LV2", Text(screen, "GodlyExpbar1/GodlyLevelLabel"));
+		Assert.Equal("50/200", Text(screen, "GodlyExpbar1/GodlyExpLabel"));
+		Assert.All(Enumerable.Range(1, 6), i => Assert.Null(Slot(screen, "content/BeSwallowItem" + i)));
+		Assert.DoesNotContain(EquipOprCommand.EQUIP_LOADINGNAME, LoadingMCManager.Instance.loadings);
+	}
+
+	[Fact]
 	public void CompoundChecksCoinAndReputationThenSends5031()
 	{
 		World.Start();

@@ -138,14 +138,18 @@ public class ItemTests
 		Assert.Equal(30002, use.itemId);
 		Assert.Equal(1, use.itemCount);
 
+		// The reply: the two fragments of entry 1 used, the gem's new experience.
 		NoticeManager.Instance.notices.Clear();
-		KEventArgs args = new KEventArgs();
-		args.Set("ID", 30003);
-		ModelManager.Instance.kDispatcher.Dispach(ItemModel.LEVEL_UP_SUCCESS, args);
-		ModelManager.Instance.kDispatcher.Dispach(ItemModel.LEVEL_UP_FAIL);
+		Assert.Contains("ItemOprCommand", LoadingMCManager.Instance.loadings);
+		ItemOpr.HPItemUseRet ret = new ItemOpr.HPItemUseRet { levelUpSuccess = true, levelUpItemId = 30002 };
+		ret.items.Add(new Item.ItemInfo { id = 1, itemId = 30001, count = 0 });
+		ret.items.Add(new Item.ItemInfo { id = 3, itemId = 30002, count = 1, exp = 60 });
+		World.Receive((int)Command.ItemUseRet, ret);
+		Assert.Equal("60/100", pop.transform.Find("cost/expLevelInfo").GetComponent<UILabel>().text);
+		Assert.Equal("银两500(当前拥有：1200)\n强化石碎片 2个(当前拥有1)", pop.transform.Find("cost/costInfo").GetComponent<UILabel>().text);
+		Assert.DoesNotContain("ItemOprCommand", LoadingMCManager.Instance.loadings);
+		World.Receive((int)Command.ItemUseRet, new ItemOpr.HPItemUseRet { levelUpSuccess = false });
 		Assert.Equal(new[] { "宝石升级成功", "宝石升级失败" }, NoticeManager.Instance.notices);
-		Assert.Equal("icon_03", pop.transform.Find("content/BagItem/Icon").GetComponent<UISprite>().spriteName);
-		Assert.Equal("银两0(当前拥有：1200)\n", pop.transform.Find("cost/costInfo").GetComponent<UILabel>().text);
 
 		UIManager.Instance.HidePop(pop, true);
 		ModelManager.Instance.kDispatcher.Dispach(ItemModel.LEVEL_UP_FAIL);

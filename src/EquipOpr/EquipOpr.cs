@@ -28,4 +28,12 @@ namespace EquipOpr
 		private IExtension extensionObject;
 		IExtension IExtensible.GetExtensionObject(bool createIfMissing) => Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
 	}
+	[ProtoContract(Name=@"HPEquipOprRet")] [Serializable]
+	public class HPEquipOprRet : IExtensible
+	{
+		[ProtoMember(1, IsRequired = false, Name=@"equipInfo")] public Equip.EquipInfo equipInfo { get; set; }
+		[ProtoMember(2, Name=@"removedEquipIds", DataFormat = DataFormat.TwosComplement)] public List<long> removedEquipIds { get; } = new List<long>();
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing) => Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+	}
 }
