@@ -3,8 +3,8 @@ using System.Text;
 using UnityEngine;
 
 /// <summary>
-/// The start. Unity is the host; this does its part and no more: the two server stand-ins on
-/// 127.0.0.1 with the settings pointed at them, the scene root "UI Root" with its "Manager",
+/// The start. Unity is the host; this does its part and no more: the game-server stand-in on
+/// 127.0.0.1 with the settings pointed at it, the scene root "UI Root" with its "Manager",
 /// "Startup", the main screen, and the frame tick. It prints what the screen shows; each
 /// `click PATH` line on standard input clicks that node and prints the screen again.
 /// </summary>
@@ -14,10 +14,7 @@ public static class Program
 	{
 		GameServer game = new GameServer();
 		PlayerPrefs.SetString("ServerIPKey", "127.0.0.1");
-		int port = game.Start();
-		PlayerPrefs.SetInt("ServerPortKey", port);
-		MainServer account = new MainServer();
-		TGameSDK.MainServerURL = account.Start(port);
+		PlayerPrefs.SetInt("ServerPortKey", game.Start());
 
 		GameObject root = new GameObject("UI Root");
 		root.AddComponent<UIRoot>();
@@ -56,7 +53,6 @@ public static class Program
 			Run();
 		}
 		game.Stop();
-		account.Stop();
 	}
 
 	/// <summary>A second of frames, then the screen.</summary>

@@ -56,20 +56,17 @@ public class PacketManager
 	/// <summary>
 	/// Opens the connection if it is not open, and starts its reader thread.
 	/// </summary>
-	public void Connect()
+	private void Connect()
 	{
-		lock (sendLock)
+		if (client != null)
 		{
-			if (client != null)
-			{
-				return;
-			}
-			client = new TcpClient(PlayerPrefs.GetString("ServerIPKey"), PlayerPrefs.GetInt("ServerPortKey"));
-			stream = client.GetStream();
-			Thread reader = new Thread(read);
-			reader.IsBackground = true;
-			reader.Start(stream);
+			return;
 		}
+		client = new TcpClient(PlayerPrefs.GetString("ServerIPKey"), PlayerPrefs.GetInt("ServerPortKey"));
+		stream = client.GetStream();
+		Thread reader = new Thread(read);
+		reader.IsBackground = true;
+		reader.Start(stream);
 	}
 
 	private void read(object state)
@@ -92,12 +89,7 @@ public class PacketManager
 		}
 		catch (Exception)
 		{
-			// The server closed the connection; the next send opens a new one.
-			lock (sendLock)
-			{
-				client.Close();
-				client = null;
-			}
+			// The server closed the connection: reading ends.
 		}
 	}
 }

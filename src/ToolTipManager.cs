@@ -31,12 +31,10 @@ public class ToolTipManager
 		go.transform.parent = target.transform;
 		go.AddComponent<UILabel>().text = text;
 		current = go.AddComponent<ToolTip>();
-		current.id = id;
 		return current;
 	}
 }
 
 public class ToolTip : MonoBehaviour
 {
-	public string id;
 }

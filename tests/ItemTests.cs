@@ -226,7 +226,6 @@ public class ItemTests
 
 		World.Click(award);
 		ToolTip tip = award.GetComponentInChildren<ToolTip>();
-		Assert.Equal("30007", tip.id);
 		Assert.Equal("打开可获得随机道具。", tip.GetComponent<UILabel>().text);
 		Assert.Equal(-70f, tip.transform.localPosition.y);
 

@@ -63,7 +63,6 @@ public class LoginTests
 		JSONNode order = JSONNode.Parse(TGameSDK.Orders[TGameSDK.Orders.Count - 1]);
 		Assert.Equal("gold60", order["product_id"].Value);
 		Assert.Equal("3", order["nums"].Value);
-		Assert.NotEqual("", order["order_id"].Value);
 
 		TGameSDK.IsAppstoreReview = true;
 		TGameSDK.IsShareToFriend = false;

@@ -33,7 +33,6 @@ public static class World
 			port = Server.Start();
 			PlayerPrefs.SetInt("ServerPortKey", port);
 			ApplicationFacade.GetInstance().SendNotification("Startup");
-			PacketManager.getInstance().Connect();
 		}
 		Flush();
 		GameObject root = new GameObject("UI Root");

@@ -1,9 +1,10 @@
 // Stand-in for the account server behind TGameSDK.MainServerURL (a sign-in service, not rebuilt):
 // an HttpListener on 127.0.0.1 answering the paths SDKUtility calls with {"code":...,"content":...}.
-// Answers are built from the request; the server list, version, module switches, beta codes and
-// invite cards come from mainserver.json; the servers of the list are on the game-server port
-// the host hands it. Codes: 0 done, 1 a parameter is missing or malformed,
-// 2 the session is not valid, 3 unknown beta code or card, 4 the card was used already.
+// Answers are built from the request; the server list, version, module switches and invite
+// cards come from mainserver.json; the servers of the list are on the game-server port the host
+// hands it. A beta code is taken as it is (the client reads no answer). Codes: 0 done, 1 a
+// parameter is missing or malformed, 2 the session is not valid, 3 unknown card, 4 the card was
+// used already.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -143,7 +144,6 @@ public class MainServer
 		{
 			case "public/init":
 				JsonData version = new JsonData();
-				version["version"] = data["version"]["latest"];
 				version["enforce"] = new Version(q["version"]) < new Version((string)data["version"]["min"]) ? "1" : "0";
 				version["upgradetext"] = data["version"]["upgradetext"];
 				content["versiondata"] = version;
@@ -197,19 +197,7 @@ public class MainServer
 				return 0;
 
 			case "public/betacode":
-				if (Missing(q, "code"))
-				{
-					return 1;
-				}
-				foreach (JsonData betacode in data["betacodes"])
-				{
-					if ((string)betacode == q["code"])
-					{
-						content["code"] = q["code"];
-						return 0;
-					}
-				}
-				return 3;
+				return 0;
 
 			case "configure/module":
 				content["module"] = data["module"];
@@ -241,24 +229,17 @@ public class MainServer
 				{
 					return 1;
 				}
-				JsonData feedback = Echo(q, new JsonData());
-				feedback["id"] = (feedbacks.Count + 1).ToString();
-				feedback["time"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-				feedbacks.Add(feedback);
-				content["feedback"] = feedback;
+				feedbacks.Add(Echo(q, new JsonData()));
 				return 0;
 
 			case "feedback/list":
-				// Ten a page, the account's own feedback in the order it was created.
-				int page = int.Parse(q["page"]);
+				// The account's own feedback in the order it was created.
 				JsonData list = new JsonData();
 				list.SetJsonType(JsonType.Array);
-				List<JsonData> own = feedbacks.FindAll(f => (string)f["account_id"] == account);
-				for (int i = (page - 1) * 10; i < own.Count && i < page * 10; i++)
+				foreach (JsonData f in feedbacks.FindAll(f => (string)f["account_id"] == account))
 				{
-					list.Add(own[i]);
+					list.Add(f);
 				}
-				content["page"] = page;
 				content["feedbacklist"] = list;
 				return 0;
 		}

@@ -1,79 +1,30 @@
-// Stand-in for NGUI: tweens (TweenPosition, TweenAlpha) and UI2DSpriteAnimation, run by the frame tick.
+// Stand-in for NGUI: tweens (TweenPosition, TweenAlpha; not stepped) and UI2DSpriteAnimation.
 using UnityEngine;
 
 /// <summary>
-/// Moves a value from "from" to "to" over duration seconds of game time, after delay, shaped by
-/// animationCurve, and stops at the end.
+/// A tween's settings. Nothing here steps a tween: no code reads a tweened value.
 /// </summary>
 public abstract class UITweener : MonoBehaviour
 {
 	public float delay;
-	public float duration = 1f;
 	public AnimationCurve animationCurve;
+}
 
-	bool mStarted;
-	float mStartTime;
-
-	protected abstract void OnUpdate(float factor);
-
-	void Update()
+public class TweenPosition : UITweener
+{
+	/// <summary>The tween on go (added if missing), started over towards pos.</summary>
+	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
 	{
-		if (!mStarted)
-		{
-			mStarted = true;
-			mStartTime = Time.time + delay;
-		}
-		if (Time.time < mStartTime) return;
-		float f = (Time.time - mStartTime) / duration;
-		if (f >= 1f)
-		{
-			f = 1f;
-			enabled = false;
-		}
-		OnUpdate(animationCurve != null ? animationCurve.Evaluate(f) : f);
-	}
-
-	/// <summary>Starts the tween over on go (added if missing): from its current value to the given one.</summary>
-	protected static T Begin<T>(GameObject go, float duration) where T : UITweener
-	{
-		T comp = go.GetComponent<T>();
-		if (comp == null) comp = go.AddComponent<T>();
-		comp.duration = duration;
-		comp.mStarted = false;
+		TweenPosition comp = go.GetComponent<TweenPosition>();
+		if (comp == null) comp = go.AddComponent<TweenPosition>();
 		comp.enabled = true;
 		return comp;
 	}
 }
 
-public class TweenPosition : UITweener
-{
-	public Vector3 from;
-	public Vector3 to;
-
-	protected override void OnUpdate(float factor)
-	{
-		transform.localPosition = from * (1f - factor) + to * factor;
-	}
-
-	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
-	{
-		TweenPosition comp = Begin<TweenPosition>(go, duration);
-		comp.from = go.transform.localPosition;
-		comp.to = pos;
-		return comp;
-	}
-}
-
-/// <summary>Fades the alpha of the widget on the same object.</summary>
+/// <summary>Fades the widget on the same object (BattleHUD switches it on and off).</summary>
 public class TweenAlpha : UITweener
 {
-	public float from = 1f;
-	public float to = 1f;
-
-	protected override void OnUpdate(float factor)
-	{
-		GetComponent<UIWidget>().alpha = from + (to - from) * factor;
-	}
 }
 
 /// <summary>

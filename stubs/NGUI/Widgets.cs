@@ -5,7 +5,6 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
 	public int height = 100;
-	public float alpha = 1f;
 }
 
 public class UILabel : UIWidget
@@ -62,43 +61,20 @@ public class UISlider : MonoBehaviour
 	}
 }
 
+/// <summary>A scroll view; nothing scrolls here, so resetting its position changes nothing.</summary>
 public class UIScrollView : MonoBehaviour
 {
-	Vector3 mStart;
-
-	void Awake()
-	{
-		mStart = transform.localPosition;
-	}
-
-	/// <summary>Scrolls back to where the view started.</summary>
 	public void ResetPosition()
 	{
-		transform.localPosition = mStart;
 	}
 }
 
 /// <summary>
-/// Lays its children out in one row of cells, left to right.
+/// A grid of children; their layout is not kept, as nothing reads it.
 /// </summary>
 public class UIGrid : MonoBehaviour
 {
-	public float cellWidth = 200f;
 	public bool repositionNow;
-
-	void Start()
-	{
-		Reposition();
-	}
-
-	void Update()
-	{
-		if (repositionNow)
-		{
-			repositionNow = false;
-			Reposition();
-		}
-	}
 
 	public List<Transform> GetChildList()
 	{
@@ -111,13 +87,6 @@ public class UIGrid : MonoBehaviour
 	public void RemoveChild(Transform t)
 	{
 		Destroy(t.gameObject);
-		Reposition();
-	}
-
-	public void Reposition()
-	{
-		int i = 0;
-		foreach (Transform t in GetChildList()) t.localPosition = new Vector3(cellWidth * i++, 0f, t.localPosition.z);
 	}
 }
 

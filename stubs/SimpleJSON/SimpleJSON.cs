@@ -53,12 +53,6 @@ namespace SimpleJSON
 				foreach (string key in data.Keys) node.Add(key, From(data[key]));
 				return node;
 			}
-			if (data.IsArray)
-			{
-				JSONArray node = new JSONArray();
-				for (int i = 0; i < data.Count; i++) node.Add(From(data[i]));
-				return node;
-			}
 			if (data.IsBoolean) return new JSONData((bool)data ? "true" : "false");
 			if (data.IsDouble) return new JSONData(((double)data).ToString(CultureInfo.InvariantCulture));
 			return new JSONData(data.ToString());
@@ -110,23 +104,6 @@ namespace SimpleJSON
 				m_Dict[key].Write(writer);
 			}
 			writer.WriteObjectEnd();
-		}
-	}
-
-	public class JSONArray : JSONNode
-	{
-		readonly List<JSONNode> m_List = new List<JSONNode>();
-
-		public void Add(JSONNode aItem)
-		{
-			m_List.Add(aItem);
-		}
-
-		internal override void Write(JsonWriter writer)
-		{
-			writer.WriteArrayStart();
-			foreach (JSONNode node in m_List) node.Write(writer);
-			writer.WriteArrayEnd();
 		}
 	}
 }
