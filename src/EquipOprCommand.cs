@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using PureMVC.Interfaces;
 
 /// <summary>
@@ -23,7 +24,7 @@ public class EquipOprCommand : BaseCommand
 		EquipModel model = modelManager.GetModel<EquipModel>();
 		if (ret.equipInfo != null)
 		{
-			foreach (System.Collections.Generic.List<Equip.EquipInfo> list in new[] { model.equips, model.roleEquips })
+			foreach (List<Equip.EquipInfo> list in new[] { model.equips, model.roleEquips })
 			{
 				int index = list.FindIndex(e => e.id == ret.equipInfo.id);
 				if (index >= 0)

@@ -264,9 +264,9 @@ public class MainContain : BaseUIContent {
             UpdateNewEquipMC(newInfo);
         }
 
+        mercenaryNewMC.SetActive(false);
         // mainRole is dereferenced here without the null check used above, so this loop requires a
         // main role.
-        mercenaryNewMC.SetActive(false);
         foreach (Player.RoleInfo r in rm.RoleInfos) {
             if (r.roleId != rm.mainRole.roleId) {
                 int newInfo = em.GetNewInfoById(r.roleId);
