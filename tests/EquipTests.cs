@@ -183,13 +183,13 @@ public class EquipTests
 		// godly items of the target's part and bonus slots
 		Assert.Equal(new long[] { 31 }, Cells().Select(c => c.GetEquipInfo().id));
 		Pick(31);
-		Assert.Equal("攻击+1.5%\n暴击+1%", Text(screen, "AfterAttrLabel"));
+		Assert.Equal("攻击+1.5%\n暴击+1%", Text(screen, "txt/AfterAttrLabel"));
 		// the target slot offers the other slot's kind, without the item already there
 		Click(screen, "content/CompoundItem");
 		Assert.Equal(new long[] { 30 }, Cells().Select(c => c.GetEquipInfo().id));
 		Pick(30);
-		Assert.Equal("[ff0000]3000(当前拥有：2000)", Text(screen, "CoinNumLabel"));
-		Assert.Equal("[00ff00]2000(当前拥有：2500)", Text(screen, "RepuNumLabel"));
+		Assert.Equal("[ff0000]3000(当前拥有：2000)", Text(screen, "txt/CoinNumLabel"));
+		Assert.Equal("[00ff00]2000(当前拥有：2500)", Text(screen, "txt/RepuNumLabel"));
 		Click(screen, "CompoundButton");
 		Assert.Equal("银两不足", Notice());
 
@@ -202,6 +202,15 @@ public class EquipTests
 		EquipOpr.HPEquipCompound sent = World.Sent<EquipOpr.HPEquipCompound>(5031);
 		Assert.Equal(31, sent.fromEquipId);
 		Assert.Equal(30, sent.toEquipId);
+
+		EquipOpr.HPEquipOprRet ret = new EquipOpr.HPEquipOprRet { equipInfo = E(30, 41002, 2, 1, 4, 1) };
+		ret.removedEquipIds.Add(31);
+		World.Receive((int)Command.EquipCompoundRet, ret);
+		// the target now holds the second bonus
+		Assert.Equal(4, Slot(screen, "content/CompoundItem").godlyAttrId2);
+		Assert.Null(Slot(screen, "content/BeCompoundItem"));
+		Assert.False(screen.transform.Find("txt").gameObject.activeSelf);
+		Assert.DoesNotContain(EquipOprCommand.EQUIP_LOADINGNAME, LoadingMCManager.Instance.loadings);
 	}
 
 	[Fact]

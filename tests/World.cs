@@ -18,12 +18,19 @@ public static class World
 	/// <summary>A fresh scene; the server, the connection and "Startup" are made once.</summary>
 	public static Transform Start()
 	{
-		// The main screen of an earlier test is closed as the program closes it, with its
-		// mediator and listeners.
-		GameObject main = GameObject.Find("/UI Root/Manager/MainContain(Clone)");
-		if (main != null)
+		// The screens and popups of an earlier test are closed as the program closes them, with
+		// their mediators and listeners.
+		GameObject manager = GameObject.Find("/UI Root/Manager");
+		if (manager != null)
 		{
-			main.GetComponent<MainContain>().hide();
+			foreach (Transform child in manager.transform)
+			{
+				BaseUIContent content = child.GetComponent<BaseUIContent>();
+				if (content != null && child.gameObject.activeSelf)
+				{
+					content.hide();
+				}
+			}
 		}
 		Frame.Reset();
 		if (Server == null)
