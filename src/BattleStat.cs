@@ -59,8 +59,8 @@ public class BattleStat : AbstractBattleGameObject {
 		
 		labelB.text = text;
 		
-		// At level 90 and above no level-up estimate is shown.
-		if ( roleInfo.level >= 90 )
+		// At level 90 and above, or with no experience rate, no level-up estimate is shown.
+		if ( roleInfo.level >= 90 || data.expRate == 0 )
 		{
 			labelC.text = string.Empty;	
 		}

@@ -68,13 +68,13 @@ public class GodlyCompoundContent : KUIContent
 
 	/// <summary>
 	/// Both items are looked up again by id so that the labels show their updated bonuses and costs
-	/// after the merge.
+	/// after the merge; an empty slot stays empty.
 	/// </summary>
 	private void OnCompoundComplete(KBaseEvent<string, KEventArgs> args)
 	{
 		EquipModel model = ModelManager.Instance.GetModel<EquipModel>();
-		Equip.EquipInfo equipInfo = model.GetEquipInfoByAll(compoundEquip.GetEquipInfo().id);
-		Equip.EquipInfo beEquipInfo = model.GetEquipInfoByAll(beCompoundEquip.GetEquipInfo().id);
+		Equip.EquipInfo equipInfo = compoundEquip.GetEquipInfo() == null ? null : model.GetEquipInfoByAll(compoundEquip.GetEquipInfo().id);
+		Equip.EquipInfo beEquipInfo = beCompoundEquip.GetEquipInfo() == null ? null : model.GetEquipInfoByAll(beCompoundEquip.GetEquipInfo().id);
 		UpdateView(equipInfo, beEquipInfo);
 	}
 

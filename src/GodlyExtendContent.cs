@@ -90,9 +90,9 @@ public class GodlyExtendContent : KUIContent
     private void OnRefrash(KBaseEvent<string, KEventArgs> args)
     {
         EquipModel model = ModelManager.Instance.GetModel<EquipModel>();
-        // Both slots must be filled here, because GetEquipInfo().id is read on each.
+        // The receiving slot is always filled; the source slot stays empty until one is chosen.
         Equip.EquipInfo info = model.GetEquipInfoByAll(extendEquip.GetEquipInfo().id);
-        Equip.EquipInfo info2 = model.GetEquipInfoByAll(beExtendEquip.GetEquipInfo().id);
+        Equip.EquipInfo info2 = beExtendEquip.GetEquipInfo() == null ? null : model.GetEquipInfoByAll(beExtendEquip.GetEquipInfo().id);
         UpdateView(info, info2);
     }
     #endregion
@@ -119,7 +119,8 @@ public class GodlyExtendContent : KUIContent
     private void UpdateGodlyAttribute()
     {
         // The receiving item's bonuses are shown first; the source item's bonuses are shown only
-        // when the receiver has none. If neither has any, the label keeps its previous text.
+        // when the receiver has none. If neither has any, the label is empty.
+        attributeLabel.text = string.Empty;
         int ids = EquipModel.GetGodlyId(extendEquip.GetEquipInfo());
         if (ids > 0)
         {

@@ -168,7 +168,7 @@ public class RechargeUIContent : KUIContent
 
     /// <summary>
     /// Existing entries are reused by position and new ones are created only for the extra items;
-    /// if the new list is shorter, the leftover entries keep their old data and stay visible.
+    /// if the new list is shorter, the leftover entries are hidden.
     /// </summary>
     private void onRechargeInfo(KBaseEvent<string, KEventArgs> args)
     {
@@ -182,6 +182,7 @@ public class RechargeUIContent : KUIContent
             if (i < icnt)
             {
                 item = itemList[i];
+                item.gameObject.SetActive(true);
             }
             else
             {
@@ -192,6 +193,10 @@ public class RechargeUIContent : KUIContent
                 itemList.Add(item);
             }
             item.initData(info[i]);
+        }
+        for (int i = cnt; i < icnt; i++)
+        {
+            itemList[i].gameObject.SetActive(false);
         }
         grid.repositionNow = true;
         UIPanel panel = transform.GetComponent<UIPanel>();

@@ -41,8 +41,8 @@ public class SDKUtility:MonoBehaviour {
 		Debug.Log(_URL_LINK);
 		Debug.Log(www.text);
 		
-		string code = data["code"].ToString();
-		if("0" == data["code"].ToString())
+		string code = data == null || data["code"] == null ? "-1" : data["code"].ToString();
+		if("0" == code)
 		{
 			Hashtable con = (Hashtable)data["content"];
 			Hashtable items = (Hashtable)con["versiondata"];
@@ -78,11 +78,11 @@ public class SDKUtility:MonoBehaviour {
 		Debug.Log("_ss"+_url);
 		WWW www = new WWW(_url);
 		yield return www;
-		JSONNode data = JSONNode.Parse(www.text); 
+		JSONNode data = JSONNode.Parse(www.text) ?? new JSONClass();
 		Debug.Log("WWW:");
 		Debug.Log(www.text);
 		Debug.Log("code 1: "+data["code"].Value);
-		string code = data["code"].Value;
+		string code = data["code"].Value == "" ? "-1" : data["code"].Value;
 		Debug.Log("code 2: "+code);
 		if(code == "0"){
 			JSONNode content=data["content"];
@@ -116,7 +116,7 @@ public class SDKUtility:MonoBehaviour {
 		Hashtable data = (Hashtable)MiniJSON.MiniJSON.jsonDecode(www.text);
 		Debug.Log("postServerList");
 		Debug.Log(www.text);
-		string code = data["code"].ToString();
+		string code = data == null || data["code"] == null ? "-1" : data["code"].ToString();
 		if(code == "0")
 		{
 			KEventArgs args = new KEventArgs();
@@ -154,7 +154,7 @@ public class SDKUtility:MonoBehaviour {
 		Debug.Log("postOrder url :"+_url);
 		yield return www;
 		Hashtable data = (Hashtable)MiniJSON.MiniJSON.jsonDecode(www.text);		
-		string code = data["code"].ToString();
+		string code = data == null || data["code"] == null ? "-1" : data["code"].ToString();
 		Debug.Log("----receive order data------"+www.text);
 		if(code == "0")
 		{
@@ -192,7 +192,7 @@ public class SDKUtility:MonoBehaviour {
 		WWW www = new WWW(_url);
 		yield return www;
 		Hashtable data = (Hashtable)MiniJSON.MiniJSON.jsonDecode(www.text);
-		string code = data["code"].ToString();
+		string code = data == null || data["code"] == null ? "-1" : data["code"].ToString();
 		if(code == "0"){
 			Hashtable lastLogin=data["content"] as Hashtable;
 			JSONClass json = new JSONClass();
@@ -247,7 +247,7 @@ public class SDKUtility:MonoBehaviour {
 		Debug.Log(www.text);		
 		Hashtable data = (Hashtable)MiniJSON.MiniJSON.jsonDecode(www.text);
 		Debug.Log("postConfigure");
-		string code = data["code"].ToString();
+		string code = data == null || data["code"] == null ? "-1" : data["code"].ToString();
 		if(code == "0")
 		{
 			Debug.Log("1");
@@ -287,7 +287,7 @@ public class SDKUtility:MonoBehaviour {
 		Hashtable data = (Hashtable)MiniJSON.MiniJSON.jsonDecode(www.text);
 		Debug.Log("postInvitecard");
 		Debug.Log(www.text);
-		string code = data["code"].ToString();
+		string code = data == null || data["code"] == null ? "-1" : data["code"].ToString();
 		if(code == "0")
 		{
 			KEventArgs args = new KEventArgs();
@@ -371,7 +371,7 @@ public class SDKUtility:MonoBehaviour {
 		Hashtable data = (Hashtable)MiniJSON.MiniJSON.jsonDecode(www.text);
 		Debug.Log("postFeedback");
 		Debug.Log(www.text);
-		string code = data["code"].ToString();
+		string code = data == null || data["code"] == null ? "-1" : data["code"].ToString();
 		if(code=="0")
 		{
 			KEventArgs args = new KEventArgs();

@@ -79,6 +79,7 @@ public class ServerList : KUIContent
 		{
 			lastLoginServerList.gameObject.SetActive(true);
 			serverList.transform.localPosition = new Vector3(1f,221,0f);
+			refreshList(recentGrid,new List<ServerItemInfo>());
 			GameObject obj = NGUITools.AddChild(recentGrid.gameObject, serverItemPref);
 			ServerItem item = obj.GetComponent<ServerItem>();
 			Hashtable serverHashTable = last;

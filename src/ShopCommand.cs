@@ -48,7 +48,8 @@ public class ShopCommand : MacroCommand {
 
 			}  
 		}
-		catch(Exception) {
+		catch(Exception e) {
+			Debug.LogError(e);
 		}	
 		LoadingMCManager.Instance.EndLoading( LOADING_NAME );
 	}

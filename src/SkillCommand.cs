@@ -36,8 +36,9 @@ public class SkillCommand : MacroCommand
 
 
 		}
-		catch 
+		catch (System.Exception e)
 		{
+			UnityEngine.Debug.LogError(e);
 		}
         LoadingMCManager.Instance.EndLoading(LOADING_NAME);
     }

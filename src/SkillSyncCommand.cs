@@ -36,8 +36,9 @@ public class SkillSyncCommand : MacroCommand
             SendNotification("ROLE_SKILLS_CHANGED");
             ModelManager.Instance.kDispatcher.Dispach(RoleModel.REFRESH_ROLE);
         }
-        catch 
+        catch (System.Exception e)
         {
+            UnityEngine.Debug.LogError(e);
         }
         LoadingMCManager.Instance.EndLoading(LOADING_NAME);
     }

@@ -79,6 +79,9 @@ public class EquipTests
 		Purse(5000, 0);
 		GameObject screen = Pop("GodlyExtendContent", "PROTO_VO", receiver);
 		Assert.Equal("--(当前拥有：5000)", Text(screen, "GoldLabel"));
+		// a bag refresh before a source is chosen leaves the source slot empty
+		World.Receive((int)Command.EquipExtendRet, new EquipOpr.HPEquipOprRet());
+		Assert.Null(Slot(screen, "content/BeExtendItem"));
 		Click(screen, "ExtendButton");
 		Assert.Equal("没有选择被传承装备，不能传承！", Notice());
 
@@ -176,6 +179,9 @@ public class EquipTests
 		Bag(target, E(31, 41001, 2, 2), E(32, 41004, 1, 1), E(33, 41001, 2, 1, 4, 1), E(34, 41003));
 		Purse(2000, 2500);
 		GameObject screen = Pop("GodlyCompoundContent", "TARGET", target);
+		// a bag refresh while the second slot is empty keeps the target
+		World.Receive((int)Command.EquipCompoundRet, new EquipOpr.HPEquipOprRet());
+		Assert.Equal(30, Slot(screen, "content/CompoundItem").id);
 		Click(screen, "CompoundButton");
 		Assert.Equal("请选择要合成的装备", Notice());
 

@@ -50,6 +50,21 @@ public class LoginTests
 		SignIn();
 		Assert.NotEqual("", TGameSDK.SessionId);
 
+		// With the account server gone, the token and the server list requests tell the player.
+		string url = TGameSDK.MainServerURL;
+		MainServer gone = new MainServer();
+		TGameSDK.MainServerURL = gone.Start(0);
+		gone.Stop();
+		try
+		{
+			sdk.tokenForm();
+			Assert.Equal("网络异常，请稍后再试", LastNotice());
+			NoticeManager.Instance.notices.Clear();
+			sdk.serverListForm();
+			Assert.Equal("网络异常，请稍后再试", LastNotice());
+		}
+		finally { TGameSDK.MainServerURL = url; }
+
 		sdk.noticeForm();
 		Assert.Null(GameObject.Find("/UI Root/Manager/TipPanel(Clone)"));
 		string version = TGameSDK.Version;
@@ -132,6 +147,9 @@ public class LoginTests
 			Assert.True(list.Find("Container/lastLoginList").gameObject.activeSelf);
 			Transform recent = list.Find("Container/lastLoginList/serverScroller/Grid");
 			Assert.Equal("青龙服", Assert.Single(recent.Cast<Transform>()).Find("Label").GetComponent<UILabel>().text);
+			// shown again, the last login is listed once
+			list.GetComponent<ServerList>().UpdateView();
+			Assert.Single(recent.Cast<Transform>());
 		}
 		finally
 		{

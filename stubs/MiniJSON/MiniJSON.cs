@@ -7,7 +7,7 @@ namespace MiniJSON
 	public class MiniJSON
 	{
 		/// <summary>
-		/// Gives Hashtable, ArrayList, string, double or bool (null for JSON null).
+		/// Gives Hashtable, ArrayList, string, double or bool (null for JSON null or no JSON).
 		/// </summary>
 		public static object jsonDecode(string json)
 		{
@@ -21,7 +21,7 @@ namespace MiniJSON
 
 		static object Convert(JsonData data)
 		{
-			if (data == null) return null;
+			if (data == null || data.GetJsonType() == JsonType.None) return null;
 			if (data.IsObject)
 			{
 				Hashtable table = new Hashtable();

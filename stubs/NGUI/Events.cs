@@ -51,6 +51,13 @@ public class EventDelegate
 		}
 	}
 
+	/// <summary>Adds a delegate of call to the list, unless the list holds one already.</summary>
+	public static void Add(List<EventDelegate> list, Callback call)
+	{
+		EventDelegate del = new EventDelegate(call);
+		if (!list.Contains(del)) list.Add(del);
+	}
+
 	public override bool Equals(object obj)
 	{
 		EventDelegate other = obj as EventDelegate;

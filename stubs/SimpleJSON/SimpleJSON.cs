@@ -39,9 +39,11 @@ namespace SimpleJSON
 			return new JSONData(s);
 		}
 
+		/// <summary>The tree of the text; null when the text holds no JSON.</summary>
 		public static JSONNode Parse(string aJSON)
 		{
-			return From(JsonMapper.ToObject(aJSON));
+			JsonData data = JsonMapper.ToObject(aJSON);
+			return data.GetJsonType() == JsonType.None ? null : From(data);
 		}
 
 		static JSONNode From(JsonData data)

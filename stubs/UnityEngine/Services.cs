@@ -52,7 +52,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>An HTTP GET, done when constructed (a failed connection throws).</summary>
+	/// <summary>An HTTP GET, done when constructed; a failed request has no text, as in Unity.</summary>
 	public class WWW
 	{
 		static HttpClient http = new HttpClient();
@@ -61,7 +61,14 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			text = http.GetStringAsync(url).GetAwaiter().GetResult();
+			try
+			{
+				text = http.GetStringAsync(url).GetAwaiter().GetResult();
+			}
+			catch (HttpRequestException)
+			{
+				text = string.Empty;
+			}
 		}
 
 		public static string EscapeURL(string s)
