@@ -41,7 +41,7 @@ public class SDKUtility:MonoBehaviour {
 		Debug.Log(_URL_LINK);
 		Debug.Log(www.text);
 		
-		string code = data == null || data["code"] == null ? "-1" : data["code"].ToString();
+		string code = codeOf(data);
 		if("0" == code)
 		{
 			Hashtable con = (Hashtable)data["content"];
@@ -116,7 +116,7 @@ public class SDKUtility:MonoBehaviour {
 		Hashtable data = (Hashtable)MiniJSON.MiniJSON.jsonDecode(www.text);
 		Debug.Log("postServerList");
 		Debug.Log(www.text);
-		string code = data == null || data["code"] == null ? "-1" : data["code"].ToString();
+		string code = codeOf(data);
 		if(code == "0")
 		{
 			KEventArgs args = new KEventArgs();
@@ -154,7 +154,7 @@ public class SDKUtility:MonoBehaviour {
 		Debug.Log("postOrder url :"+_url);
 		yield return www;
 		Hashtable data = (Hashtable)MiniJSON.MiniJSON.jsonDecode(www.text);		
-		string code = data == null || data["code"] == null ? "-1" : data["code"].ToString();
+		string code = codeOf(data);
 		Debug.Log("----receive order data------"+www.text);
 		if(code == "0")
 		{
@@ -192,7 +192,7 @@ public class SDKUtility:MonoBehaviour {
 		WWW www = new WWW(_url);
 		yield return www;
 		Hashtable data = (Hashtable)MiniJSON.MiniJSON.jsonDecode(www.text);
-		string code = data == null || data["code"] == null ? "-1" : data["code"].ToString();
+		string code = codeOf(data);
 		if(code == "0"){
 			Hashtable lastLogin=data["content"] as Hashtable;
 			JSONClass json = new JSONClass();
@@ -215,6 +215,11 @@ public class SDKUtility:MonoBehaviour {
 	/// <returns>string</returns>
 	public string sig(Dictionary<string,string> data){
         return MD5.create((TGameSDK.SCURITYCODE+MiniJSON.MiniJSON.jsonEncode(data)+TGameSDK.SCURITYCODE).ToUpper());
+	}
+	
+	// A reply that failed or holds no code counts as code -1, the network error.
+	private static string codeOf(Hashtable data){
+		return data == null || data["code"] == null ? "-1" : data["code"].ToString();
 	}
 	
 	public void betacodeForm(string code)
@@ -247,7 +252,7 @@ public class SDKUtility:MonoBehaviour {
 		Debug.Log(www.text);		
 		Hashtable data = (Hashtable)MiniJSON.MiniJSON.jsonDecode(www.text);
 		Debug.Log("postConfigure");
-		string code = data == null || data["code"] == null ? "-1" : data["code"].ToString();
+		string code = codeOf(data);
 		if(code == "0")
 		{
 			Debug.Log("1");
@@ -287,7 +292,7 @@ public class SDKUtility:MonoBehaviour {
 		Hashtable data = (Hashtable)MiniJSON.MiniJSON.jsonDecode(www.text);
 		Debug.Log("postInvitecard");
 		Debug.Log(www.text);
-		string code = data == null || data["code"] == null ? "-1" : data["code"].ToString();
+		string code = codeOf(data);
 		if(code == "0")
 		{
 			KEventArgs args = new KEventArgs();
@@ -371,7 +376,7 @@ public class SDKUtility:MonoBehaviour {
 		Hashtable data = (Hashtable)MiniJSON.MiniJSON.jsonDecode(www.text);
 		Debug.Log("postFeedback");
 		Debug.Log(www.text);
-		string code = data == null || data["code"] == null ? "-1" : data["code"].ToString();
+		string code = codeOf(data);
 		if(code=="0")
 		{
 			KEventArgs args = new KEventArgs();
