@@ -6,11 +6,6 @@ using Xunit;
 public class BattleTests
 {
 
-	static string Text(Transform t, string path)
-	{
-		return t.Find(path).GetComponent<UILabel>().text;
-	}
-
 	static bool On(Transform t, string path)
 	{
 		return t.Find(path).gameObject.activeSelf;
@@ -63,7 +58,7 @@ public class BattleTests
 			award = new Award { exp = 500, coin = 800, drop = drop } };
 		World.Receive((int)Command.FastBattle, new HPFastBattleRet { result = result });
 
-		Assert.Equal("快速战斗结果", Text(Panel(), "Title/Label"));
+		Assert.Equal("快速战斗结果", World.Text(Panel(), "Title/Label"));
 		Assert.Equal(new[] { "离线1小时2分5秒，在落霞镇战斗10场，胜7场，负3场，获得经验500，银两800。\n"
 			+ "获得蓝色装备2件\n自动出售装备获得银两150\n银宝箱已自动开启，获得一级宝石*3\n获得铜宝箱，内含100银两\n" },
 			Lines(Panel(), "Text Background"));
@@ -71,7 +66,7 @@ public class BattleTests
 		result = new OfflineResult { mapId = 1, winTimes = 2, useTime = 60, fromLevel = 3, upToLevel = 4,
 			award = new Award { exp = 90, coin = 40 } };
 		World.Receive((int)Command.OfflineAccount, new HPOfflineAccount { result = result });
-		Assert.Equal("离线战斗报告", Text(Panel(), "Title/Label"));
+		Assert.Equal("离线战斗报告", World.Text(Panel(), "Title/Label"));
 		Assert.Equal(new[] { "离线0小时1分0秒，在青石村战斗2场，胜2场，负0场，获得经验90，等级由3级升至4级，获得银两40。\n本次没有获得任何物品" },
 			Lines(Panel(), "Text Background"));
 	}
@@ -104,17 +99,17 @@ public class BattleTests
 
 		World.Receive((int)Command.MapStatisticsSync, new HPMapStatisticsSync { fightTimes = 120, winRate = 95, averageTime = 30,
 			expRate = 1000, expRatio = 2, equipRate = 12, equipRatio = 3, coinRate = 500, coinRatio = 2 });
-		Assert.Equal("战斗次数：120/小时\n战斗胜率：95%\n经验获得：[00ff00]1000/小时 x 2[-]", Text(stat, "Labels/Label A"));
-		Assert.Equal("平均战斗时长：30/小时\n　　装备掉率：12% x 3\n　　银两获得：[00ff00]500/小时 x 2[-]", Text(stat, "Labels/Label B"));
-		Assert.Equal("[ff00ff]人物升级至LV13还需要13500经验，约需要6小时45分[-]", Text(stat, "Labels/Label C"));
+		Assert.Equal("战斗次数：120/小时\n战斗胜率：95%\n经验获得：[00ff00]1000/小时 x 2[-]", World.Text(stat, "Labels/Label A"));
+		Assert.Equal("平均战斗时长：30/小时\n　　装备掉率：12% x 3\n　　银两获得：[00ff00]500/小时 x 2[-]", World.Text(stat, "Labels/Label B"));
+		Assert.Equal("[ff00ff]人物升级至LV13还需要13500经验，约需要6小时45分[-]", World.Text(stat, "Labels/Label C"));
 		Assert.True(On(view, "Content/Tip Button"));
 		Assert.Equal(true, active);
 
 		roles.mainRole = new Player.RoleInfo { level = 90 };
 		World.Receive((int)Command.MapStatisticsSync, new HPMapStatisticsSync { winRate = 94, expRate = 1000 });
-		Assert.EndsWith("经验获得：[00ff00]1000/小时[-]", Text(stat, "Labels/Label A"));
-		Assert.EndsWith("装备掉率：0%\n　　银两获得：[00ff00]0/小时[-]", Text(stat, "Labels/Label B"));
-		Assert.Equal("", Text(stat, "Labels/Label C"));
+		Assert.EndsWith("经验获得：[00ff00]1000/小时[-]", World.Text(stat, "Labels/Label A"));
+		Assert.EndsWith("装备掉率：0%\n　　银两获得：[00ff00]0/小时[-]", World.Text(stat, "Labels/Label B"));
+		Assert.Equal("", World.Text(stat, "Labels/Label C"));
 		Assert.False(On(view, "Content/Tip Button"));
 		Assert.Equal(false, active);
 	}
@@ -148,8 +143,8 @@ public class BattleTests
 		player.fastFightBuyTimes = 12;
 		Send(ShowQuickBattlePanel.NAME);
 		Transform tip = manager.Find("TipPanel(Clone)");
-		Assert.Equal("购买快速战斗", Text(tip, "Title"));
-		Assert.Equal("是否花费150元宝购买一次快速战斗？(VIP11今日还可购买1次)", Text(tip, "Text"));
+		Assert.Equal("购买快速战斗", World.Text(tip, "Title"));
+		Assert.Equal("是否花费150元宝购买一次快速战斗？(VIP11今日还可购买1次)", World.Text(tip, "Text"));
 		World.Click(tip.Find("OK Button").gameObject);
 		Assert.Equal(2, World.Sent<HPFastBattle>((int)Command.FastBuyBattle).mapId);
 		Assert.Null(manager.Find("TipPanel(Clone)"));
@@ -157,7 +152,7 @@ public class BattleTests
 		player.fastFightBuyTimes = 13;
 		Send(ShowQuickBattlePanel.NAME);
 		tip = manager.Find("TipPanel(Clone)");
-		Assert.Equal("今日快速战斗购买次数已用完", Text(tip, "Text"));
+		Assert.Equal("今日快速战斗购买次数已用完", World.Text(tip, "Text"));
 		Assert.False(On(tip, "Cancel Button"));
 	}
 
@@ -172,7 +167,7 @@ public class BattleTests
 		{
 			Send(ShowBattleResult.NAME, param);
 			Transform panel = Panel();
-			Assert.Equal("战斗结果", Text(panel, "Title/Label"));
+			Assert.Equal("战斗结果", World.Text(panel, "Title/Label"));
 			Assert.Equal(new[] { "胜利" }, Lines(panel, "Text Background"));
 			World.Click(panel.Find(button).gameObject);
 			Assert.Null(Panel());
@@ -222,11 +217,11 @@ public class BattleTests
 		Assert.Equal("Heros/1002", hud.Find("Mercenary Info/Avatar").GetComponent<UITexture>().mainTexture.name);
 
 		mediator.ShowActionEffect(info.action[0]);
-		Assert.Equal("[00ff00]增益: 攻击提升2 [-][ff0000]减益: 中毒1 [-]", Text(hud, "Mercenary Info/Buff Label"));
+		Assert.Equal("[00ff00]增益: 攻击提升2 [-][ff0000]减益: 中毒1 [-]", World.Text(hud, "Mercenary Info/Buff Label"));
 		Assert.False(On(hud, "Mercenary Info/Damage VFX"));
-		Assert.Equal("[ff0000]-120[-]", Text(hud, "Enemy Info 1/Effect Label"));
-		Assert.Equal("180/300", Text(hud, "Enemy Info 1/HP Slider/Label"));
-		Assert.Equal("", Text(hud, "Enemy Info 2/Effect Label"));
+		Assert.Equal("[ff0000]-120[-]", World.Text(hud, "Enemy Info 1/Effect Label"));
+		Assert.Equal("180/300", World.Text(hud, "Enemy Info 1/HP Slider/Label"));
+		Assert.Equal("", World.Text(hud, "Enemy Info 2/Effect Label"));
 		GameObject vfx = hud.Find("Enemy Info 1/Damage VFX").gameObject;
 		Assert.True(vfx.activeSelf);
 		World.Until(() => !vfx.activeSelf);

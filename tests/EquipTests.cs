@@ -25,18 +25,6 @@ public class EquipTests
 		player.reputation = reputation;
 	}
 
-	static GameObject Pop(string name, string key, object value)
-	{
-		Params param = new Params();
-		param.Set(key, value);
-		return UIManager.Instance.PopUI(AssetManager.GetInstances().GetGameObject("UI/Pop/" + name), param);
-	}
-
-	static string Text(GameObject go, string path)
-	{
-		return go.transform.Find(path).GetComponent<UILabel>().text;
-	}
-
 	static void Click(GameObject go, string path)
 	{
 		World.Click(go.transform.Find(path).gameObject);
@@ -45,11 +33,6 @@ public class EquipTests
 	static Equip.EquipInfo Slot(GameObject go, string path)
 	{
 		return go.transform.Find(path).GetComponent<BaseEquip>().GetEquipInfo();
-	}
-
-	static string Notice()
-	{
-		return NoticeManager.Instance.notices.Last();
 	}
 
 	/// <summary>The open picker's cells, in list order.</summary>
@@ -77,21 +60,21 @@ public class EquipTests
 		Equip.EquipInfo receiver = E(1, 41002, 2, 2);
 		Bag(receiver, E(2, 41003), E(3, 41001), E(4, 41001, 2, 1), E(5, 41004));
 		Purse(5000, 0);
-		GameObject screen = Pop("GodlyExtendContent", "PROTO_VO", receiver);
-		Assert.Equal("--(当前拥有：5000)", Text(screen, "GoldLabel"));
+		GameObject screen = World.Pop("UI/Pop/GodlyExtendContent", "PROTO_VO", receiver);
+		Assert.Equal("--(当前拥有：5000)", World.Text(screen.transform, "GoldLabel"));
 		// a bag refresh before a source is chosen leaves the source slot empty
 		World.Receive((int)Command.EquipExtendRet, new EquipOpr.HPEquipOprRet());
 		Assert.Null(Slot(screen, "content/BeExtendItem"));
 		Click(screen, "ExtendButton");
-		Assert.Equal("没有选择被传承装备，不能传承！", Notice());
+		Assert.Equal("没有选择被传承装备，不能传承！", World.LastNotice());
 
 		Click(screen, "content/BeExtendItem");
 		// non-godly items of the receiver's part, lowest quality first
 		Assert.Equal(new long[] { 3, 2 }, Cells().Select(c => c.GetEquipInfo().id));
 		Pick(2);
 		Assert.Equal(2, Slot(screen, "content/BeExtendItem").id);
-		Assert.Equal("2000(当前拥有：5000)", Text(screen, "GoldLabel"));
-		Assert.Equal("攻击+3%", Text(screen, "AttributeLabel"));
+		Assert.Equal("2000(当前拥有：5000)", World.Text(screen.transform, "GoldLabel"));
+		Assert.Equal("攻击+3%", World.Text(screen.transform, "AttributeLabel"));
 
 		Click(screen, "ExtendButton");
 		EquipOpr.HPEquipExtend sent = World.Sent<EquipOpr.HPEquipExtend>(5007);
@@ -110,19 +93,19 @@ public class EquipTests
 			E(15, 41006, 5, 1), E(16, 41005, 1, 1), E(17, 41008, 5, 1),
 			E(20, 41001, 2, 1, 4, 1), E(21, 41001), E(22, 41001, 0, 0, 4, 1));
 		Purse(500, 0);
-		GameObject screen = Pop("GodlySwallowContent", "PROTO_VO", eater);
-		Assert.Equal("30/400", Text(screen, "GodlyExpbar1/GodlyExpLabel"));
+		GameObject screen = World.Pop("UI/Pop/GodlySwallowContent", "PROTO_VO", eater);
+		Assert.Equal("30/400", World.Text(screen.transform, "GodlyExpbar1/GodlyExpLabel"));
 		Assert.Equal(0.075f, screen.transform.Find("GodlyExpbar1/SliderBar").GetComponent<UISlider>().value, 3);
 
 		Click(screen, "AutoChooseButton");
 		long[] slots = Enumerable.Range(1, 6).Select(i => Slot(screen, "content/BeSwallowItem" + i).id).ToArray();
 		Assert.Equal(new long[] { 12, 13, 15, 14, 16, 17 }, slots);
 		// the cost counts the six in the slots, and a cleared slot leaves it
-		Assert.Equal("7000(当前拥有：500)", Text(screen, "content/CoinLabel"));
+		Assert.Equal("7000(当前拥有：500)", World.Text(screen.transform, "content/CoinLabel"));
 
 		Click(screen, "content/BeSwallowItem2");
 		Assert.Null(Slot(screen, "content/BeSwallowItem2"));
-		Assert.Equal("6000(当前拥有：500)", Text(screen, "content/CoinLabel"));
+		Assert.Equal("6000(当前拥有：500)", World.Text(screen.transform, "content/CoinLabel"));
 		Click(screen, "SwallowButton");
 		EquipOpr.HPEquipSwallow sent = World.Sent<EquipOpr.HPEquipSwallow>(5005);
 		Assert.Equal(10, sent.equipId);
@@ -139,15 +122,15 @@ public class EquipTests
 		Params again = new Params();
 		again.Set("PROTO_VO", eater);
 		screen.GetComponent<GodlySwallowContent>().show(again);
-		Assert.Equal("--(当前拥有：500)", Text(screen, "content/CoinLabel"));
+		Assert.Equal("--(当前拥有：500)", World.Text(screen.transform, "content/CoinLabel"));
 
 		Bag(eater, E(20, 41001, 2, 1, 4, 1), E(21, 41001));
-		screen = Pop("GodlySwallowContent", "PROTO_VO", eater);
+		screen = World.Pop("UI/Pop/GodlySwallowContent", "PROTO_VO", eater);
 		Click(screen, "AutoChooseButton");
-		Assert.Equal("没有可选择的神兵装备", Notice());
-		Assert.Equal("--(当前拥有：500)", Text(screen, "content/CoinLabel"));
+		Assert.Equal("没有可选择的神兵装备", World.LastNotice());
+		Assert.Equal("--(当前拥有：500)", World.Text(screen.transform, "content/CoinLabel"));
 		Click(screen, "SwallowButton");
-		Assert.Equal("请选择要吞噬的神兵装备", Notice());
+		Assert.Equal("请选择要吞噬的神兵装备", World.LastNotice());
 	}
 
 	[Fact]
@@ -156,7 +139,7 @@ public class EquipTests
 		World.Start();
 		Equip.EquipInfo eater = E(10, 41007, 5, 1);
 		Bag(eater, E(11, 41002, 2, 1), E(12, 41001, 2, 2));
-		GameObject screen = Pop("GodlySwallowContent", "PROTO_VO", eater);
+		GameObject screen = World.Pop("UI/Pop/GodlySwallowContent", "PROTO_VO", eater);
 		Click(screen, "AutoChooseButton");
 		Click(screen, "SwallowButton");
 		Assert.Contains(EquipOprCommand.EQUIP_LOADINGNAME, LoadingMCManager.Instance.loadings);
@@ -165,8 +148,8 @@ public class EquipTests
 		ret.equipInfo.starExp = 50;
 		ret.removedEquipIds.AddRange(new long[] { 11, 12 });
 		World.Receive((int)Command.EquipSwallowRet, ret);
-		Assert.Equal("LV2", Text(screen, "GodlyExpbar1/GodlyLevelLabel"));
-		Assert.Equal("50/200", Text(screen, "GodlyExpbar1/GodlyExpLabel"));
+		Assert.Equal("LV2", World.Text(screen.transform, "GodlyExpbar1/GodlyLevelLabel"));
+		Assert.Equal("50/200", World.Text(screen.transform, "GodlyExpbar1/GodlyExpLabel"));
 		Assert.All(Enumerable.Range(1, 6), i => Assert.Null(Slot(screen, "content/BeSwallowItem" + i)));
 		Assert.DoesNotContain(EquipOprCommand.EQUIP_LOADINGNAME, LoadingMCManager.Instance.loadings);
 	}
@@ -178,30 +161,30 @@ public class EquipTests
 		Equip.EquipInfo target = E(30, 41002, 2, 1);
 		Bag(target, E(31, 41001, 2, 2), E(32, 41004, 1, 1), E(33, 41001, 2, 1, 4, 1), E(34, 41003));
 		Purse(2000, 2500);
-		GameObject screen = Pop("GodlyCompoundContent", "TARGET", target);
+		GameObject screen = World.Pop("UI/Pop/GodlyCompoundContent", "TARGET", target);
 		// a bag refresh while the second slot is empty keeps the target
 		World.Receive((int)Command.EquipCompoundRet, new EquipOpr.HPEquipOprRet());
 		Assert.Equal(30, Slot(screen, "content/CompoundItem").id);
 		Click(screen, "CompoundButton");
-		Assert.Equal("请选择要合成的装备", Notice());
+		Assert.Equal("请选择要合成的装备", World.LastNotice());
 
 		Click(screen, "content/BeCompoundItem");
 		// godly items of the target's part and bonus slots
 		Assert.Equal(new long[] { 31 }, Cells().Select(c => c.GetEquipInfo().id));
 		Pick(31);
-		Assert.Equal("攻击+1.5%\n暴击+1%", Text(screen, "txt/AfterAttrLabel"));
+		Assert.Equal("攻击+1.5%\n暴击+1%", World.Text(screen.transform, "txt/AfterAttrLabel"));
 		// the target slot offers the other slot's kind, without the item already there
 		Click(screen, "content/CompoundItem");
 		Assert.Equal(new long[] { 30 }, Cells().Select(c => c.GetEquipInfo().id));
 		Pick(30);
-		Assert.Equal("[ff0000]3000(当前拥有：2000)", Text(screen, "txt/CoinNumLabel"));
-		Assert.Equal("[00ff00]2000(当前拥有：2500)", Text(screen, "txt/RepuNumLabel"));
+		Assert.Equal("[ff0000]3000(当前拥有：2000)", World.Text(screen.transform, "txt/CoinNumLabel"));
+		Assert.Equal("[00ff00]2000(当前拥有：2500)", World.Text(screen.transform, "txt/RepuNumLabel"));
 		Click(screen, "CompoundButton");
-		Assert.Equal("银两不足", Notice());
+		Assert.Equal("银两不足", World.LastNotice());
 
 		Purse(5000, 1999);
 		Click(screen, "CompoundButton");
-		Assert.Equal("声望不足", Notice());
+		Assert.Equal("声望不足", World.LastNotice());
 
 		Purse(5000, 2000);
 		Click(screen, "CompoundButton");
@@ -229,9 +212,9 @@ public class EquipTests
 			role.baseAttr.attribute.Add(new Attribute.Attr { attrId = i, attrValue = 100 });
 		}
 		ModelManager.Instance.GetModel<RoleModel>().AddRoleInfo(role);
-		GameObject screen = Pop("MercenaryBaptizeContent", "ROLEINFO", role);
-		Assert.Equal("6000", Text(screen, "BaptizeBts/bt1/GoldLabel"));
-		Assert.Equal("智力", Text(screen, "middle_contant/RoleAttribute/txt/MainAttLabel"));
+		GameObject screen = World.Pop("UI/Pop/MercenaryBaptizeContent", "ROLEINFO", role);
+		Assert.Equal("6000", World.Text(screen.transform, "BaptizeBts/bt1/GoldLabel"));
+		Assert.Equal("智力", World.Text(screen.transform, "middle_contant/RoleAttribute/txt/MainAttLabel"));
 		for (int type = 1; type <= 4; type++)
 		{
 			Click(screen, "BaptizeBts/bt" + type);
@@ -243,9 +226,9 @@ public class EquipTests
 		ret.values.AddRange(new[] { 120, 90, 100, 100 });
 		World.Receive((int)ProtoDef.SubRole.SC_HP_ROLE_BAPTIZE, ret);
 		string after = "middle_contant/AfterAttribute/txt/AttrLabel";
-		Assert.Equal("[00ff00]120(+20)[-]", Text(screen, after + 1));
-		Assert.Equal("[ff0000]90(-10)[-]", Text(screen, after + 2));
-		Assert.Equal("100", Text(screen, after + 3));
+		Assert.Equal("[00ff00]120(+20)[-]", World.Text(screen.transform, after + 1));
+		Assert.Equal("[ff0000]90(-10)[-]", World.Text(screen.transform, after + 2));
+		Assert.Equal("100", World.Text(screen.transform, after + 3));
 		Assert.True(screen.transform.Find("SureBts").gameObject.activeSelf);
 		Assert.False(screen.transform.Find("BaptizeBts").gameObject.activeSelf);
 
@@ -253,12 +236,12 @@ public class EquipTests
 		Assert.Equal(7, World.Sent<RoleOpr.HPRoleAttrReplace>(6009).roleId);
 		World.Receive((int)ProtoDef.SubRole.SC_HP_ROLE_BAPTIZE_REPLACE, new RoleOpr.HPRoleAttrReplace());
 		Assert.True(screen.transform.Find("BaptizeBts").gameObject.activeSelf);
-		Assert.Equal("", Text(screen, after + 1));
+		Assert.Equal("", World.Text(screen.transform, after + 1));
 
 		World.Receive((int)ProtoDef.SubRole.SC_HP_ROLE_BAPTIZE, ret);
 		Click(screen, "SureBts/CancelButton");
 		Assert.True(screen.transform.Find("BaptizeBts").gameObject.activeSelf);
-		Assert.Equal("", Text(screen, after + 2));
+		Assert.Equal("", World.Text(screen.transform, after + 2));
 	}
 
 	[Fact]

@@ -7,13 +7,6 @@ using Xunit;
 
 public class ItemTests
 {
-	static GameObject Pop(string path, string key, object value)
-	{
-		Params p = new Params();
-		p.Set(key, value);
-		return UIManager.Instance.PopUI(AssetManager.GetInstances().GetGameObject(path), p);
-	}
-
 	static Skill.SkillInfo AddSkill(int id, int itemId, int roleId)
 	{
 		Skill.SkillInfo s = new Skill.SkillInfo { id = id, itemId = itemId, roleId = roleId };
@@ -129,7 +122,7 @@ public class ItemTests
 		items.itemInfos.Add(new Item.ItemInfo { id = 1, itemId = 30001, count = 2 });
 		items.itemInfos.Add(new Item.ItemInfo { id = 2, itemId = 30001, count = 1 });
 		Item.ItemInfo gem = new Item.ItemInfo { id = 3, itemId = 30002, count = 1, exp = 30 };
-		GameObject pop = Pop(UIManager.POP_Path[UIManager.PopName.GemLevelUp], "itemInfo", gem);
+		GameObject pop = World.Pop(UIManager.POP_Path[UIManager.PopName.GemLevelUp], "itemInfo", gem);
 
 		Assert.Equal("30/100", pop.transform.Find("cost/expLevelInfo").GetComponent<UILabel>().text);
 		Assert.Equal("银两500(当前拥有：1200)\n强化石碎片 2个(当前拥有3)", pop.transform.Find("cost/costInfo").GetComponent<UILabel>().text);
@@ -158,7 +151,7 @@ public class ItemTests
 
 	static GameObject ToolUse(int itemId, int count = 1)
 	{
-		return Pop("UI/Pop/ToolUse", "itemInfo", new Item.ItemInfo { id = 9, itemId = itemId, count = count });
+		return World.Pop("UI/Pop/ToolUse", "itemInfo", new Item.ItemInfo { id = 9, itemId = itemId, count = count });
 	}
 
 	static ItemOpr.HPItemUse Press(GameObject pop, string button)
@@ -168,26 +161,21 @@ public class ItemTests
 		return use;
 	}
 
-	static string Text(GameObject pop, string path)
-	{
-		return pop.transform.Find(path).GetComponent<UILabel>().text;
-	}
-
 	[Fact]
 	public void ToolUseActsByItemType()
 	{
 		Transform manager = World.Start();
 		GameObject pop = ToolUse(30001, 20);
-		Assert.Equal("合成", Text(pop, "bt_submit/Label"));
+		Assert.Equal("合成", World.Text(pop.transform, "bt_submit/Label"));
 		Assert.False(pop.transform.Find("bt_cancel").gameObject.activeSelf);
 		Assert.Equal(10, Press(pop, "bt_submit").itemCount);
 		Assert.Equal(1, Press(ToolUse(30004), "bt_submit").itemCount);
 
 		pop = ToolUse(30005, 20);
-		Assert.Equal("打开十个", Text(pop, "bt_cancel/Label"));
+		Assert.Equal("打开十个", World.Text(pop.transform, "bt_cancel/Label"));
 		Assert.Equal(10, Press(pop, "bt_cancel").itemCount);
 		pop = ToolUse(30007, 17);
-		Assert.Equal("打开全部", Text(pop, "bt_cancel/Label"));
+		Assert.Equal("打开全部", World.Text(pop.transform, "bt_cancel/Label"));
 		Assert.Equal(17, Press(pop, "bt_cancel").itemCount);
 		ItemOpr.HPItemUse one = Press(ToolUse(30007, 17), "bt_submit");
 		Assert.Equal(30007, one.itemId);
@@ -195,7 +183,7 @@ public class ItemTests
 
 		World.Click(ToolUse(30002).transform.Find("bt_submit").gameObject);
 		GameObject gem = manager.Find("GemLevelUp(Clone)").gameObject;
-		Assert.Equal("0/100", Text(gem, "cost/expLevelInfo"));
+		Assert.Equal("0/100", World.Text(gem.transform, "cost/expLevelInfo"));
 		UIManager.Instance.HidePop(gem, true);
 		World.Click(ToolUse(30008).transform.Find("bt_submit").gameObject);
 		World.Click(ToolUse(30006).transform.Find("bt_submit").gameObject);
@@ -221,7 +209,7 @@ public class ItemTests
 		Transform frames = award.transform.Find("equidps_kuang");
 		Assert.False(frames.Find("blue").gameObject.activeSelf);
 		Assert.True(frames.Find("orenge").gameObject.activeSelf);
-		Assert.Equal("白银宝箱", Text(award, "Label"));
+		Assert.Equal("白银宝箱", World.Text(award.transform, "Label"));
 		Assert.Equal("icon_07", award.transform.Find("item_pic/item_icon").GetComponent<UISprite>().spriteName);
 
 		World.Click(award);
@@ -229,8 +217,8 @@ public class ItemTests
 		Assert.Equal("打开可获得随机道具。", tip.GetComponent<UILabel>().text);
 		Assert.Equal(-70f, tip.transform.localPosition.y);
 
-		GameObject halo = Pop("UI/Item/HaloItem", "PROTO_VO", DataManager.Instance.GetData<ringData>(2));
-		Assert.Equal("寒冰光环", Text(halo, "Name"));
+		GameObject halo = World.Pop("UI/Item/HaloItem", "PROTO_VO", DataManager.Instance.GetData<ringData>(2));
+		Assert.Equal("寒冰光环", World.Text(halo.transform, "Name"));
 		Assert.Equal("ring_02", halo.transform.Find("Icon").GetComponent<UISprite>().spriteName);
 	}
 }

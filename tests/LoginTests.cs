@@ -8,11 +8,6 @@ using Xunit;
 
 public class LoginTests
 {
-	static string LastNotice()
-	{
-		return NoticeManager.Instance.notices[NoticeManager.Instance.notices.Count - 1];
-	}
-
 	// Signs a new platform user in at the account-server stand-in.
 	static SDKUtility SignIn()
 	{
@@ -45,7 +40,7 @@ public class LoginTests
 		SDKUtility sdk = SDKUtility.Instance;
 		TGameSDK.TokenNode.Clear();
 		sdk.tokenForm();
-		Assert.Equal("参数缺失或格式错误", LastNotice());
+		Assert.Equal("参数缺失或格式错误", World.LastNotice());
 		TGameSDK.SessionId = "";
 		SignIn();
 		Assert.NotEqual("", TGameSDK.SessionId);
@@ -58,10 +53,10 @@ public class LoginTests
 		try
 		{
 			sdk.tokenForm();
-			Assert.Equal("网络异常，请稍后再试", LastNotice());
+			Assert.Equal("网络异常，请稍后再试", World.LastNotice());
 			NoticeManager.Instance.notices.Clear();
 			sdk.serverListForm();
-			Assert.Equal("网络异常，请稍后再试", LastNotice());
+			Assert.Equal("网络异常，请稍后再试", World.LastNotice());
 		}
 		finally { TGameSDK.MainServerURL = url; }
 
@@ -214,7 +209,7 @@ public class LoginTests
 		SceneRoles();
 		UIManager.Instance.ShowPanel(UIManager.UIType.CreateRoleContent);
 		World.Receive((int)ProtoDef.SubRole.SC_HP_ROLE_CREATE, new Player.HPRoleCreateRet { status = 7 });
-		Assert.Equal("该名字已被使用", LastNotice());
+		Assert.Equal("该名字已被使用", World.LastNotice());
 		Assert.NotNull(GameObject.Find("/UI Root/Manager/CreateRoleContent(Clone)"));
 
 		World.Receive((int)ProtoDef.SubRole.SC_HP_ROLE_CREATE, new Player.HPRoleCreateRet { status = 0 });

@@ -70,6 +70,26 @@ public static class World
 	}
 	static MainServer account;
 
+	/// <summary>Pops the prefab at path with one value, as the screens pop it.</summary>
+	public static GameObject Pop(string path, string key, object value)
+	{
+		Params param = new Params();
+		param.Set(key, value);
+		return UIManager.Instance.PopUI(AssetManager.GetInstances().GetGameObject(path), param);
+	}
+
+	/// <summary>The text of the label at path under t.</summary>
+	public static string Text(Transform t, string path)
+	{
+		return t.Find(path).GetComponent<UILabel>().text;
+	}
+
+	/// <summary>The notice shown to the player last.</summary>
+	public static string LastNotice()
+	{
+		return NoticeManager.Instance.notices[NoticeManager.Instance.notices.Count - 1];
+	}
+
 	/// <summary>A player's click on the node, then a frame.</summary>
 	public static void Click(GameObject go)
 	{
