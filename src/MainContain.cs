@@ -314,10 +314,7 @@ public class MainContain : BaseUIContent {
         List<Equip.EquipInfo> list = GetModel<EquipModel>().getEquipByPartAndProfToQuality(5, r.mainRole.prof, EquipModel.SortType.DESC);
         if (list.Count > 0 && r.mainRole.level <= 3 && step2 <= 1 && step1 > -1) {
             // The tab's one UIButton holds EndStep2_1 once, however often this runs.
-            UIButton _button = tabs[2].gameObject.GetComponent<UIButton>();
-            if (_button == null) {
-                _button = tabs[2].gameObject.AddComponent<UIButton>();
-            }
+            UIButton _button = NGUITools.AddMissingComponent<UIButton>(tabs[2].gameObject);
             EventDelegate.Add(_button.onClick, EndStep2_1);
             GameUtil.UpdateActive2Object(EquipHand, true);
         }
@@ -330,10 +327,7 @@ public class MainContain : BaseUIContent {
         // The battle hand needs level 4 or lower, guide step 2 at 3 or more and step 3 at 1 or
         // less.
         if (GetModel<RoleModel>().mainRole.level <= 4 && step2 >= 3 && step3 <= 1) {
-            UIButton _button = tabs[1].gameObject.GetComponent<UIButton>();
-            if (_button == null) {
-                _button = tabs[1].gameObject.AddComponent<UIButton>();
-            }
+            UIButton _button = NGUITools.AddMissingComponent<UIButton>(tabs[1].gameObject);
             EventDelegate.Add(_button.onClick, EndStep3_1);
             GameUtil.UpdateActive2Object(BattleHand, true);
         }

@@ -79,9 +79,7 @@ public class UIEventListener : MonoBehaviour
 	/// <summary>The object's listener, added on first use.</summary>
 	public static UIEventListener Get(GameObject go)
 	{
-		UIEventListener listener = go.GetComponent<UIEventListener>();
-		if (listener == null) listener = go.AddComponent<UIEventListener>();
-		return listener;
+		return NGUITools.AddMissingComponent<UIEventListener>(go);
 	}
 }
 

@@ -15,8 +15,7 @@ public class TweenPosition : UITweener
 	/// <summary>The tween on go (added if missing), started over towards pos.</summary>
 	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
 	{
-		TweenPosition comp = go.GetComponent<TweenPosition>();
-		if (comp == null) comp = go.AddComponent<TweenPosition>();
+		TweenPosition comp = NGUITools.AddMissingComponent<TweenPosition>(go);
 		comp.enabled = true;
 		return comp;
 	}

@@ -118,4 +118,12 @@ public static class NGUITools
 		t.localScale = Vector3.one;
 		return go;
 	}
+
+	/// <summary>The object's component of type T, added when it has none.</summary>
+	public static T AddMissingComponent<T>(GameObject go) where T : Component
+	{
+		T comp = go.GetComponent<T>();
+		if (comp == null) comp = go.AddComponent<T>();
+		return comp;
+	}
 }
