@@ -1,6 +1,9 @@
 using System;
 using System.Collections;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using PureMVC.Interfaces;
 using SimpleJSON;
 using UnityEngine;
@@ -57,6 +60,31 @@ public class LoginTests
 			NoticeManager.Instance.notices.Clear();
 			sdk.serverListForm();
 			Assert.Equal("网络异常，请稍后再试", World.LastNotice());
+
+			// So does a reply that is no JSON, such as a proxy's error page.
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			HttpListener page = new HttpListener();
+			page.Prefixes.Add(TGameSDK.MainServerURL = "http://127.0.0.1:" + port + "/");
+			page.Start();
+			try
+			{
+				foreach (Action call in new Action[] { sdk.tokenForm, sdk.serverListForm })
+				{
+					page.GetContextAsync().ContinueWith(t =>
+					{
+						byte[] html = Encoding.UTF8.GetBytes("<html>busy</html>");
+						t.Result.Response.OutputStream.Write(html, 0, html.Length);
+						t.Result.Response.Close();
+					});
+					NoticeManager.Instance.notices.Clear();
+					call();
+					Assert.Equal("网络异常，请稍后再试", World.LastNotice());
+				}
+			}
+			finally { page.Close(); }
 		}
 		finally { TGameSDK.MainServerURL = url; }
 

@@ -11,7 +11,14 @@ namespace MiniJSON
 		/// </summary>
 		public static object jsonDecode(string json)
 		{
-			return Convert(JsonMapper.ToObject(json));
+			try
+			{
+				return Convert(JsonMapper.ToObject(json));
+			}
+			catch (JsonException)
+			{
+				return null;
+			}
 		}
 
 		public static string jsonEncode(object json)

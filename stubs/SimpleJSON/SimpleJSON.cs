@@ -42,7 +42,15 @@ namespace SimpleJSON
 		/// <summary>The tree of the text; null when the text holds no JSON.</summary>
 		public static JSONNode Parse(string aJSON)
 		{
-			JsonData data = JsonMapper.ToObject(aJSON);
+			JsonData data;
+			try
+			{
+				data = JsonMapper.ToObject(aJSON);
+			}
+			catch (JsonException)
+			{
+				return null;
+			}
 			return data.GetJsonType() == JsonType.None ? null : From(data);
 		}
 
