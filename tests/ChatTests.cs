@@ -73,7 +73,7 @@ public class ChatTests
 		Assert.DoesNotContain(viewer.chatTextList.lines, l => l.Contains("同盟消息"));
 
 		World.Click(viewer.messageButton.gameObject);
-		Assert.Equal(Lang("@CommingSoon"), NoticeManager.Instance.notices[NoticeManager.Instance.notices.Count - 1]);
+		Assert.Equal(Lang("@CommingSoon"), World.LastNotice());
 
 		Assert.True(chat.gameObject.activeSelf);
 		World.Click(viewer.goBackButton.gameObject);
@@ -110,8 +110,8 @@ public class ChatTests
 		World.Receive((int)ProtoDef.Response.SC_HP_Response, Msg(0, "阿青", "你好"));
 
 		GameObject pop = GameObject.Find("/UI Root/Manager/ChatContent(Clone)");
-		Assert.Equal("阿青", pop.transform.Find("Name").GetComponent<UILabel>().text);
-		Assert.Equal("你好", pop.transform.Find("Text").GetComponent<UILabel>().text);
+		Assert.Equal("阿青", World.Text(pop.transform, "Name"));
+		Assert.Equal("你好", World.Text(pop.transform, "Text"));
 		World.Click(pop.transform.Find("OK Button").gameObject);
 		Assert.Null(GameObject.Find("/UI Root/Manager/ChatContent(Clone)"));
 	}

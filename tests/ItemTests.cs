@@ -77,7 +77,7 @@ public class ItemTests
 		skills.updataRoleSkill("s3801", new List<int> { a });
 
 		GameObject pop = OpenChangeSkill(2, 1, 1);
-		Assert.Equal("人物等级10，可携带1个技能", pop.transform.Find("Container/Desc").GetComponent<UILabel>().text);
+		Assert.Equal("人物等级10，可携带1个技能", World.Text(pop.transform, "Container/Desc"));
 		Assert.True(Cell(pop, 0).changeToggle);
 		World.Click(Cell(pop, 1).gameObject);
 		World.Click(Cell(pop, 2).gameObject);
@@ -105,10 +105,10 @@ public class ItemTests
 		AddSkill(8201, 201, 802);
 		skills.updataRoleSkill("s1802", new List<int>());
 		pop = OpenChangeSkill(2, 1, 0, merc);
-		Assert.Equal("佣兵4星，可携带2个技能", pop.transform.Find("Container/Desc").GetComponent<UILabel>().text);
+		Assert.Equal("佣兵4星，可携带2个技能", World.Text(pop.transform, "Container/Desc"));
 		World.Click(Cell(pop, 1).gameObject);
 		Assert.False(Cell(pop, 1).changeToggle);
-		Assert.Equal("[808080]冰封 LV5[-]", Cell(pop, 1).transform.Find("Label").GetComponent<UILabel>().text);
+		Assert.Equal("[808080]冰封 LV5[-]", World.Text(Cell(pop, 1).transform, "Label"));
 		World.Click(pop.transform.Find("CloseButton").gameObject);
 	}
 
@@ -124,8 +124,8 @@ public class ItemTests
 		Item.ItemInfo gem = new Item.ItemInfo { id = 3, itemId = 30002, count = 1, exp = 30 };
 		GameObject pop = World.Pop(UIManager.POP_Path[UIManager.PopName.GemLevelUp], "itemInfo", gem);
 
-		Assert.Equal("30/100", pop.transform.Find("cost/expLevelInfo").GetComponent<UILabel>().text);
-		Assert.Equal("银两500(当前拥有：1200)\n强化石碎片 2个(当前拥有3)", pop.transform.Find("cost/costInfo").GetComponent<UILabel>().text);
+		Assert.Equal("30/100", World.Text(pop.transform, "cost/expLevelInfo"));
+		Assert.Equal("银两500(当前拥有：1200)\n强化石碎片 2个(当前拥有3)", World.Text(pop.transform, "cost/costInfo"));
 		Assert.Equal(0.3f, pop.transform.Find("cost/Silder").GetComponent<UISlider>().value, 3);
 		ItemOpr.HPItemUse use = World.Next<ItemOpr.HPItemUse>((int)Command.ItemUse, () => World.Click(pop.transform.Find("LevelUpButton").gameObject));
 		Assert.Equal(30002, use.itemId);
@@ -138,8 +138,8 @@ public class ItemTests
 		ret.items.Add(new Item.ItemInfo { id = 1, itemId = 30001, count = 0 });
 		ret.items.Add(new Item.ItemInfo { id = 3, itemId = 30002, count = 1, exp = 60 });
 		World.Receive((int)Command.ItemUseRet, ret);
-		Assert.Equal("60/100", pop.transform.Find("cost/expLevelInfo").GetComponent<UILabel>().text);
-		Assert.Equal("银两500(当前拥有：1200)\n强化石碎片 2个(当前拥有1)", pop.transform.Find("cost/costInfo").GetComponent<UILabel>().text);
+		Assert.Equal("60/100", World.Text(pop.transform, "cost/expLevelInfo"));
+		Assert.Equal("银两500(当前拥有：1200)\n强化石碎片 2个(当前拥有1)", World.Text(pop.transform, "cost/costInfo"));
 		Assert.DoesNotContain("ItemOprCommand", LoadingMCManager.Instance.loadings);
 		World.Receive((int)Command.ItemUseRet, new ItemOpr.HPItemUseRet { levelUpSuccess = false });
 		Assert.Equal(new[] { "宝石升级成功", "宝石升级失败" }, NoticeManager.Instance.notices);

@@ -169,7 +169,7 @@ public class LoginTests
 			list = GameObject.Find("/UI Root/Manager/ServerList(Clone)").transform;
 			Assert.True(list.Find("Container/lastLoginList").gameObject.activeSelf);
 			Transform recent = list.Find("Container/lastLoginList/serverScroller/Grid");
-			Assert.Equal("青龙服", Assert.Single(recent.Cast<Transform>()).Find("Label").GetComponent<UILabel>().text);
+			Assert.Equal("青龙服", World.Text(Assert.Single(recent.Cast<Transform>()), "Label"));
 			// shown again, the last login is listed once
 			list.GetComponent<ServerList>().UpdateView();
 			Assert.Single(recent.Cast<Transform>());
@@ -190,8 +190,8 @@ public class LoginTests
 		Transform panel = UIManager.Instance.ShowPanel(UIManager.UIType.CreateRoleContent).transform;
 		Frame.Tick();
 		Transform notice = GameObject.Find("/UI Root/Manager/PublicNotice(Clone)").transform;
-		Assert.Equal("提示", notice.Find("Title").GetComponent<UILabel>().text);
-		Assert.Equal("欢迎来到游戏！请选择职业，创建你的角色。", notice.Find("Text").GetComponent<UILabel>().text);
+		Assert.Equal("提示", World.Text(notice, "Title"));
+		Assert.Equal("欢迎来到游戏！请选择职业，创建你的角色。", World.Text(notice, "Text"));
 		UILabel name = panel.Find("Name/Label").GetComponent<UILabel>();
 		World.Click(panel.Find("RandomButton").gameObject);
 		Assert.Equal("请选择职业", name.text);
@@ -206,8 +206,8 @@ public class LoginTests
 		foreach (int pick in new[] { 2, 5 })
 		{
 			World.Click(panel.Find("Roles/Role" + pick).gameObject);
-			Assert.StartsWith("法师", panel.Find("DesLabel").GetComponent<UILabel>().text);
-			Assert.Equal("群攻法术", panel.Find("WordLabel").GetComponent<UILabel>().text);
+			Assert.StartsWith("法师", World.Text(panel, "DesLabel"));
+			Assert.Equal("群攻法术", World.Text(panel, "WordLabel"));
 			Assert.Equal("t" + pick, panel.Find("ProfType").GetComponent<UISprite>().spriteName);
 			for (int i = 0; i < 6; i++)
 			{
