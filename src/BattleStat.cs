@@ -36,8 +36,8 @@ public class BattleStat : AbstractBattleGameObject {
 		
 		labelA.text = text;
 		
-		// The average duration text is followed by the "/小时" suffix, like the hourly rates.
-		text = "平均战斗时长：" + data.averageTime + "/小时\n";
+		// The average duration is in seconds, like the battle times DateUtil formats.
+		text = "平均战斗时长：" + data.averageTime + "秒\n";
 		
 		if ( data.equipRatio != 0 )
 		{

@@ -46,13 +46,13 @@ public class GemLevelUp : BaseUIContent
 	{
 		itemInfo = param.Get("itemInfo") as Item.ItemInfo;
 		itemData baseData = DataManager.Instance.GetData<itemData>(itemInfo.itemId);
-		// Items with no level-up item return before any listener is added, so the panel then shows
-		// stale content and hide removes listeners that were never added.
+		refresh();
+		// Items with no level-up item are shown but return before any listener is added, so hide
+		// then removes listeners that were never added.
 		if(baseData.levelUpItem<=0)
 		{
 			return;
 		}
-		refresh();
 		ModelManager.Instance.AddModelListenner(ItemModel.REFRESH_ITEM , onRefreshItem );
 		ModelManager.Instance.AddModelListenner(ItemModel.LEVEL_UP_SUCCESS , onLevelUpSuc );
 		ModelManager.Instance.AddModelListenner(ItemModel.LEVEL_UP_FAIL , OnOprResponse );

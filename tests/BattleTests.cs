@@ -100,7 +100,7 @@ public class BattleTests
 		World.Receive((int)Command.MapStatisticsSync, new HPMapStatisticsSync { fightTimes = 120, winRate = 95, averageTime = 30,
 			expRate = 1000, expRatio = 2, equipRate = 12, equipRatio = 3, coinRate = 500, coinRatio = 2 });
 		Assert.Equal("战斗次数：120/小时\n战斗胜率：95%\n经验获得：[00ff00]1000/小时 x 2[-]", World.Text(stat, "Labels/Label A"));
-		Assert.Equal("平均战斗时长：30/小时\n　　装备掉率：12% x 3\n　　银两获得：[00ff00]500/小时 x 2[-]", World.Text(stat, "Labels/Label B"));
+		Assert.Equal("平均战斗时长：30秒\n　　装备掉率：12% x 3\n　　银两获得：[00ff00]500/小时 x 2[-]", World.Text(stat, "Labels/Label B"));
 		Assert.Equal("[ff00ff]人物升级至LV13还需要13500经验，约需要6小时45分[-]", World.Text(stat, "Labels/Label C"));
 		Assert.True(On(view, "Content/Tip Button"));
 		Assert.Equal(true, active);
