@@ -30,7 +30,7 @@ public class BattleInfoSync : BaseBattleCommand
 		// the list, so only the latest report is kept.
 		if (info.battleType != (int)BattleModel.BattleType.FAST_BATTLE) 
 		{
-			if ((int)battleModel.NumBattleInfoList() > 0) {
+			if (battleModel.NumBattleInfoList() > 0) {
 				battleModel.ClearBattleInfoList();
 			}
 		}

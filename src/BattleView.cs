@@ -104,7 +104,7 @@ public class BattleView : BaseUIContent
 		if(step < 2)
 		{			
 			KEventArgs args = new PureMVC.Interfaces.KEventArgs();
-			args.Set("ID",(int)3);
+			args.Set("ID",3);
 			MessegeCenter.instance.Dispach("GuideManager.STEP_END", args);
 		}
 		

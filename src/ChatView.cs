@@ -23,7 +23,7 @@ public class ChatView : AbstractBattleGameObject {
 	
 	private ChatModel chatModel
 	{
-		get { return modelManager.GetModel<ChatModel>() as ChatModel; }
+		get { return modelManager.GetModel<ChatModel>(); }
 	}
 
     public ChatView(Transform trans) : base(trans)

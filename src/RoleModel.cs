@@ -67,7 +67,7 @@ public class RoleModel : BaseModel
                 }
                 // An existing entry with the same roleId is removed before the new one is added,
                 // so updated roles move to the end of the list.
-                int index = GetRoleIndex((int)roleInfo.roleId);
+                int index = GetRoleIndex(roleInfo.roleId);
                 if (index != -1)
                 {
                     roleInfos.RemoveAt(index);
@@ -94,7 +94,7 @@ public class RoleModel : BaseModel
         {
             mainRole = roleInfo;
         }
-        int index = GetRoleIndex((int)roleInfo.roleId);
+        int index = GetRoleIndex(roleInfo.roleId);
         if (index != -1)
         {
             roleInfos.RemoveAt(index);

@@ -28,7 +28,7 @@ public class ShowQuickBattlePanel : BaseBattleCommand
 		
 		int times = playerInfoModel.GetQuickBattleRemainingTimes();
 		int boughtTimes = playerInfoModel.GetQuickBattleBoughtTimes();
-		int vipLevel = (int)playerInfoModel.getVipLevel();
+		int vipLevel = playerInfoModel.getVipLevel();
 		vipPrivilegeData vipPrivilege = dataManager.GetData<vipPrivilegeData>(vipLevel);
 		// Purchases left are the VIP allowance minus purchases already made.
 		int leftTimes = vipPrivilege.buyFastFightTimes - boughtTimes;

@@ -104,7 +104,7 @@ namespace Activity
       get { return _version != null; }
       // Turning this on while unset stores 1, and field 1 is then written. Turning it off clears
       // the value. No event is raised.
-      set { if (value == (_version == null)) _version = value ? this.version : (int?)null; }
+      set { if (value == (_version == null)) _version = value ? this.version : null; }
     }
     /// <summary>
     /// protobuf-net calls these by name to skip or reset field 1.

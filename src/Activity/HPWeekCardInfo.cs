@@ -42,7 +42,7 @@ namespace Activity
 			get { return _version != null; }
 			// Turning this on while unset stores 1, the getter's default, and field 1 is then sent
 			// as 1.
-			set { if (value == (_version == null)) _version = value ? this.version : (int?)null; }
+			set { if (value == (_version == null)) _version = value ? this.version : null; }
 		}
 		/// <summary>
 		/// protobuf-net uses this method by name to skip field 1 when it is unset.

@@ -78,7 +78,7 @@ namespace Activity
 			get { return _isNeedYestReward != null; }
 			// Enabling this while unset stores 0. Disabling it drops the value. Neither raises
 			// PropertyChanged.
-			set { if (value == (_isNeedYestReward == null)) _isNeedYestReward = value ? this.isNeedYestReward : (int?)null; }
+			set { if (value == (_isNeedYestReward == null)) _isNeedYestReward = value ? this.isNeedYestReward : null; }
 		}
 
 		private bool ShouldSerializeisNeedYestReward()

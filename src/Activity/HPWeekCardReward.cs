@@ -40,7 +40,7 @@ namespace Activity
 		{
 			get { return _isYest != null; }
 			// Enabling this while unset stores 0, so field 1 is then sent as 0.
-			set { if (value == (_isYest == null)) _isYest = value ? this.isYest : (int?)null; }
+			set { if (value == (_isYest == null)) _isYest = value ? this.isYest : null; }
 		}
 		/// <summary>
 		/// Called by name by protobuf-net. Renaming it would make the field's presence rules stop
