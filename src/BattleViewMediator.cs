@@ -227,10 +227,8 @@ public class BattleViewMediator : BaseMediator
 			// line follows the whole block.
 			if( MathUtility.IsOdd( characters[index].pos ) )
 			{
-				string temp = freeTypeFonrParser.GetFreeTypeText( 21, 
-					new string[]{ characters[index].level.ToString(), characters[index].name, characters[index].hp.ToString() });
-				
-				text +=  temp + "\n";
+				text += freeTypeFonrParser.GetFreeTypeText( 21, 
+					new string[]{ characters[index].level.ToString(), characters[index].name, characters[index].hp.ToString() }) + "\n";
 			}
 		}
 		

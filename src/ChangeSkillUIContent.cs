@@ -77,7 +77,6 @@ public class ChangeSkillUIContent : KUIContent
         List<Skill.SkillInfo> skillList = model.getSkilsByRoleId(roleInfo.roleId);
         List<int> roleHaveSkillList=null;
         int roleLv = 0;
-        int leng = skillList.Count;
         // Main role uses the bag selected by skillType. Any other skillType leaves the list null,
         // and reading Count throws.
         if (roleInfo.roleId == rolemodel.mainRole.roleId)

@@ -84,8 +84,6 @@ public class ChatView : AbstractBattleGameObject {
 	
 	void OnAllicanChatButtonClick ( GameObject go )
 	{
-		RoleModel roleModel = ModelManager.Instance.GetModel<RoleModel>() as RoleModel;
-	
 		// Players outside a guild are told so and stay on their current channel.
 		if(!ModelManager.Instance.GetModel<AllianceModel>().HasAlliance)
 		{

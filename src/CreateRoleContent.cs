@@ -70,8 +70,7 @@ public class CreateRoleContent : KUIContent
     }
     public void OnCreateRole()
     {
-        int roleItemId = 0;
-        roleItemId = GetRoleItem();
+        int roleItemId = GetRoleItem();
         string roleName = GetComponentInChildrenByName<UILabel>(nameLabel, "Label").text;
 
         if (roleItemId == 0)

@@ -115,7 +115,6 @@ public class GemLevelUp : BaseUIContent
 	{
 		NoticeManager.Instance.pushNotice(DataManager.Instance.parseLanSymbol("@UpgradeGemSuccess"));
 		int itemId = (int)args.data.Get("ID");
-		itemData baseD = DataManager.Instance.GetData<itemData>(itemId);
 		// After a successful upgrade, the panel shows the new item id as a single local entry with
 		// id 99999 and count 1.
 		itemInfo = new Item.ItemInfo();

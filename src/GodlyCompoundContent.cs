@@ -206,7 +206,6 @@ public class GodlyCompoundContent : KUIContent
                 GameUtil.UpdateActive2Object(beAttributeLabel.gameObject, true);
                 GameUtil.UpdateActive2Object(txtObj, true);
                 equipData baseEquipData = dataManager.GetData<equipData>(equipInfo.equipId);
-                equipData beEquipData = dataManager.GetData<equipData>(beEquipInfo.equipId);
 
                 godlyAttrData baseAttrInfo;
                 godlyAttrData beAttrInfo;

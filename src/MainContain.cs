@@ -436,7 +436,6 @@ public class MainContain : BaseUIContent {
         }
 
 
-        int tabId = 0;
         for (int i = 0; i < buttons.childCount; i++) {
             if (tabs.Count <= i) {
                 break;
@@ -482,7 +481,6 @@ public class MainContain : BaseUIContent {
                     lastContent = null;
                 }
 
-                tabId = i + 1;
                 // Re-checks the new-equip badges each time a tab becomes active.
                 OnCheckNewEquip(null);
             } else {

@@ -119,22 +119,6 @@ public class MercenaryBaptizeContent : KUIContent
 
         levelLabel.text = "LV." + roleInfo.level;
 
-        // This local is assigned but never read below.
-        int itemId = 3;
-
-        switch (roleInfo.itemId)
-        {
-            case 7:
-                itemId = 1;
-                break;
-            case 8:
-                itemId = 4;
-                break;
-            case 9:
-                itemId = 7;
-                break;
-        }
-
         headIcon.spriteName = d.prof.ToString();
 
         namelabel.text = d.name;

@@ -14,7 +14,7 @@ public class RegestDayCommand : MacroCommand
         // loading indicator is always ended.
         try
         {
-            Activity.HPRegisterCycleRet dataReturn = ProtoBuf.Serializer.Deserialize<Activity.HPRegisterCycleRet>(stream);
+            ProtoBuf.Serializer.Deserialize<Activity.HPRegisterCycleRet>(stream);
         }
         catch { }
 

@@ -30,7 +30,6 @@ public class RoleEquipItem : BaseEquip
 	{
         base.OnMouseClick();
 		EquipModel  model = ModelManager.Instance.GetModel<EquipModel>();
-        RoleModel rmodel = ModelManager.Instance.GetModel<RoleModel>();
 
         if (equipInfo == null)
         {

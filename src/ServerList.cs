@@ -55,7 +55,6 @@ public class ServerList : KUIContent
 	
 	public void UpdateView()
 	{
-		List<int> indices = new List<int>();
 		List<ServerItemInfo> allServerList = new List<ServerItemInfo>();
 		if((null == serverListTable) || (!serverListTable.ContainsKey("content")))
 		{
@@ -82,12 +81,11 @@ public class ServerList : KUIContent
 			refreshList(recentGrid,new List<ServerItemInfo>());
 			GameObject obj = NGUITools.AddChild(recentGrid.gameObject, serverItemPref);
 			ServerItem item = obj.GetComponent<ServerItem>();
-			Hashtable serverHashTable = last;
 			ServerItemInfo itemInfo = new ServerItemInfo();
-			itemInfo.serverId =  serverHashTable["id"].ToString();
-			itemInfo.serverName = serverHashTable["name"].ToString();
-			itemInfo.serverIp = serverHashTable["sockethost"].ToString();
-			itemInfo.port = int.Parse(serverHashTable["socketport"].ToString());
+			itemInfo.serverId =  last["id"].ToString();
+			itemInfo.serverName = last["name"].ToString();
+			itemInfo.serverIp = last["sockethost"].ToString();
+			itemInfo.port = int.Parse(last["socketport"].ToString());
 			item.update(itemInfo);
 		}
 		else

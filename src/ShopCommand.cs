@@ -30,7 +30,6 @@ public class ShopCommand : MacroCommand {
 					sm.setShopList(_RetData.shopItems);
 					sm.setRefreshCount(_RetData.refreshCount);
 		
-					int rechargedCoin=_RetData.type;
 					ModelManager.Instance.kDispatcher.Dispach(SHOP_INFO);
 					
 					break;

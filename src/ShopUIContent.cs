@@ -73,8 +73,7 @@ public class ShopUIContent : KUIContent
         CoinNums.text = HTMLTextParser.FillParams(DataManager.Instance.parseLanSymbol("@ShopCount"), new string[] { "[00ffff]" + (int)args.data.Get("canBuyNums") });
         Coin.text = HTMLTextParser.FillParams(DataManager.Instance.parseLanSymbol("@ShopCoins"), new string[] { args.data.Get("coin").ToString()});
         CoinPrice.text = HTMLTextParser.FillParams(DataManager.Instance.parseLanSymbol("@ShopCost"), new string[] { args.data.Get("coinPrice").ToString() });
-        PlayerBasicInfoModel playerbasicModel= ModelManager.Instance.GetModel<PlayerBasicInfoModel>();
-	    int viplv = playerbasicModel.getVipLevel();
+	    int viplv = model.getVipLevel();
         vipPrivilegeData vipData = DataManager.Instance.GetData<vipPrivilegeData>(viplv);
         CanBuyNums.text = HTMLTextParser.FillParams(DataManager.Instance.parseLanSymbol("@ShopVip"), new string[] { model.getVipLevel().ToString(), vipData.buyCoinTimes.ToString() });
     

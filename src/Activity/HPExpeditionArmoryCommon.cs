@@ -95,7 +95,7 @@ namespace Activity
     {
       // Absent reads as 1, not 0. Example: on a new instance, version is 1 while versionSpecified
       // is false.
-      get { int? tmp = _version; return tmp != null ? tmp.GetValueOrDefault() : 1; }
+      get { return _version != null ? _version.GetValueOrDefault() : 1; }
       set { _version = value; this.OnPropertyChanged("version"); }
     }
     [XmlIgnore, global::System.ComponentModel.Browsable(false)]

@@ -93,14 +93,13 @@ namespace Activity
 		{
 			get
       {
-				int? num = _leftDays;
-        if (!num.HasValue)
+        if (!_leftDays.HasValue)
         {
           return 0;
 				}
 				else
 				{
-					return num.GetValueOrDefault();
+					return _leftDays.GetValueOrDefault();
 				}
 			}
 			set
@@ -116,8 +115,7 @@ namespace Activity
 		{
 			get
 			{
-				int? num = _leftDays;
-				return num.HasValue;
+				return _leftDays.HasValue;
 			}
 			// Example: with leftDays unset, setting this to true stores 0 and sends field 4 as 0.
 			// Setting it to false nulls the value again.
@@ -153,14 +151,13 @@ namespace Activity
 		{
 			get
 			{
-				int? num = _receiveAward;
-				if (!num.HasValue)
+				if (!_receiveAward.HasValue)
 				{
 					return 0;
 				}
 				else
 				{
-					return num.GetValueOrDefault();
+					return _receiveAward.GetValueOrDefault();
 				}
 			}
 			set
@@ -176,8 +173,7 @@ namespace Activity
 		{
 			get
 			{
-				int? num = _receiveAward;
-				return num.HasValue;
+				return _receiveAward.HasValue;
 			}
 			set
 			{

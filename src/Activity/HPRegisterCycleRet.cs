@@ -56,14 +56,13 @@ namespace Activity
 		{
 			get
 			{
-				int? num = _ratio;
-				if (!num.HasValue)
+				if (!_ratio.HasValue)
 				{
 					return 0;
 				}
 				else
 				{
-					return num.GetValueOrDefault();
+					return _ratio.GetValueOrDefault();
 				}
 			}
 			set
@@ -79,8 +78,7 @@ namespace Activity
 		{
 			get
 			{
-				int? num = _ratio;
-				return num.HasValue;
+				return _ratio.HasValue;
 			}
 			// Acts only when the requested state differs from the current one. Turning it on
 			// stores the getter's value (0 if unset); turning it off discards the value. It raises

@@ -33,7 +33,7 @@ namespace Activity
 		{
 			// Absent reads as 1. Example: on a new instance, version is 1 but versionSpecified is
 			// false, so nothing is written.
-			get { int? tmp = _version; return tmp.HasValue ? tmp.GetValueOrDefault() : 1; }
+			get { return _version.HasValue ? _version.GetValueOrDefault() : 1; }
 			set { _version = value; this.OnPropertyChanged("version"); }
 		}
 		[XmlIgnore, global::System.ComponentModel.Browsable(false)]

@@ -68,7 +68,7 @@ namespace Activity
 		[ProtoMember(4, IsRequired = false, Name = @"isNeedYestReward", DataFormat = DataFormat.TwosComplement)]
 		public int isNeedYestReward
 		{
-			get { int? tmp = _isNeedYestReward; return tmp.HasValue ? tmp.GetValueOrDefault() : default(int); }
+			get { return _isNeedYestReward.HasValue ? _isNeedYestReward.GetValueOrDefault() : default(int); }
 			set { _isNeedYestReward = value; this.OnPropertyChanged("isNeedYestReward"); }
 		}
 

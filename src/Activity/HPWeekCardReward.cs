@@ -32,7 +32,7 @@ namespace Activity
 		public int isYest
 		{
 			// An explicit 0 differs from absent only through isYestSpecified.
-			get { int? tmp = _isYest; return tmp.HasValue ? tmp.GetValueOrDefault() : default(int); }
+			get { return _isYest.HasValue ? _isYest.GetValueOrDefault() : default(int); }
 			set { _isYest = value; this.OnPropertyChanged("isYest"); }
 		}
 		[XmlIgnore, global::System.ComponentModel.Browsable(false)]
