@@ -76,13 +76,13 @@ public class BattleStat : AbstractBattleGameObject {
 			float hour = (float)value / (float)(data.expRate * ( ( data.expRatio == 0 ) ? 1 : data.expRatio ));
 			
 			int realhour = (int)hour;
-			float minute = hour - realhour;
+			float hourFraction = hour - realhour;
 		
 			// The fraction is cut to whole minutes: 0.75 hours gives 45, so the label reads 3
 			// hours 45 minutes.
-			int betaminute = (int)(minute * 60);
+			int minutes = (int)(hourFraction * 60);
 		
-			labelC.text = "[ff00ff]人物升级至LV" + (roleInfo.level + 1).ToString() + "还需要" + value + "经验，约需要" + realhour + "小时" + betaminute + "分[-]";
+			labelC.text = "[ff00ff]人物升级至LV" + (roleInfo.level + 1).ToString() + "还需要" + value + "经验，约需要" + realhour + "小时" + minutes + "分[-]";
 		}
 	}
 	

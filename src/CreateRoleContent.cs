@@ -83,10 +83,10 @@ public class CreateRoleContent : KUIContent
             Debug.LogError("姓名不能为空");
             return;
         }
-        Player.HPRoleCreate sco = new Player.HPRoleCreate();
-        sco.roleItemId = roleItemId;
-        sco.roleName = roleName;
-        PacketManager.getInstance().sendProto((int)ProtoDef.SubRole.CS_HP_ROLE_CREATE, sco);
+        Player.HPRoleCreate proto = new Player.HPRoleCreate();
+        proto.roleItemId = roleItemId;
+        proto.roleName = roleName;
+        PacketManager.getInstance().sendProto((int)ProtoDef.SubRole.CS_HP_ROLE_CREATE, proto);
     }
     /// <summary>
     /// Returns the 1-based index of the checked toggle, or 0 when none is checked; if several are

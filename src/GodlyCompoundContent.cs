@@ -100,12 +100,12 @@ public class GodlyCompoundContent : KUIContent
         // item. A selection of any size other than one is ignored.
         if (baseEquip == compoundEquip)
         {
-            contentPop.AddKEventListener("ChangeEquipContent.EQUIP_SELECTED_V", args1 =>
+            contentPop.AddKEventListener("ChangeEquipContent.EQUIP_SELECTED_V", selectArgs =>
             {
-                List<Equip.EquipInfo> arg1 = args1.data.Get("TARGET_EQUIPS") as List<Equip.EquipInfo>;
-                if (arg1.Count == 1)
+                List<Equip.EquipInfo> selectedEquips = selectArgs.data.Get("TARGET_EQUIPS") as List<Equip.EquipInfo>;
+                if (selectedEquips.Count == 1)
                 {
-                    Equip.EquipInfo info = arg1[0];
+                    Equip.EquipInfo info = selectedEquips[0];
                     UpdateView(info, beCompoundEquip.GetEquipInfo());
                 }
 
@@ -113,12 +113,12 @@ public class GodlyCompoundContent : KUIContent
         }
         else
         {
-            contentPop.AddKEventListener("ChangeEquipContent.EQUIP_SELECTED_V", args2 =>
+            contentPop.AddKEventListener("ChangeEquipContent.EQUIP_SELECTED_V", selectArgs =>
             {
-                List<Equip.EquipInfo> arg1 = args2.data.Get("TARGET_EQUIPS") as List<Equip.EquipInfo>;
-                if (arg1.Count == 1)
+                List<Equip.EquipInfo> selectedEquips = selectArgs.data.Get("TARGET_EQUIPS") as List<Equip.EquipInfo>;
+                if (selectedEquips.Count == 1)
                 {
-                    Equip.EquipInfo info = arg1[0];
+                    Equip.EquipInfo info = selectedEquips[0];
                     UpdateView(compoundEquip.GetEquipInfo(), info);
                 }
             });
@@ -130,11 +130,11 @@ public class GodlyCompoundContent : KUIContent
     /// </summary>
     private void OnSelected(KBaseEvent<string, KEventArgs> args)
     {
-        List<Equip.EquipInfo> arg1 = args.data.Get("TARGET_EQUIPS") as List<Equip.EquipInfo>;
+        List<Equip.EquipInfo> selectedEquips = args.data.Get("TARGET_EQUIPS") as List<Equip.EquipInfo>;
 
-        if (arg1.Count == 1)
+        if (selectedEquips.Count == 1)
         {
-            Equip.EquipInfo info = arg1[0];
+            Equip.EquipInfo info = selectedEquips[0];
 
             beCompoundEquip.InitItem(info);
         }

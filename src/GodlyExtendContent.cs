@@ -63,10 +63,10 @@ public class GodlyExtendContent : KUIContent
 
     private void OnSelected(KBaseEvent<string, KEventArgs> args)
     {
-        List<Equip.EquipInfo> arg1 = args.data.Get("TARGET_EQUIPS") as List<Equip.EquipInfo>;
-        if (arg1.Count == 1)
+        List<Equip.EquipInfo> selectedEquips = args.data.Get("TARGET_EQUIPS") as List<Equip.EquipInfo>;
+        if (selectedEquips.Count == 1)
         {
-            Equip.EquipInfo info = arg1[0];
+            Equip.EquipInfo info = selectedEquips[0];
             beExtendEquip.InitItem(info);
 
             UpdateView(extendEquip.GetEquipInfo(), info);
@@ -92,8 +92,8 @@ public class GodlyExtendContent : KUIContent
         EquipModel model = ModelManager.Instance.GetModel<EquipModel>();
         // The receiving slot is always filled; the source slot stays empty until one is chosen.
         Equip.EquipInfo info = model.GetEquipInfoByAll(extendEquip.GetEquipInfo().id);
-        Equip.EquipInfo info2 = beExtendEquip.GetEquipInfo() == null ? null : model.GetEquipInfoByAll(beExtendEquip.GetEquipInfo().id);
-        UpdateView(info, info2);
+        Equip.EquipInfo beInfo = beExtendEquip.GetEquipInfo() == null ? null : model.GetEquipInfoByAll(beExtendEquip.GetEquipInfo().id);
+        UpdateView(info, beInfo);
     }
     #endregion
 

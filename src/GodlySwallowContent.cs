@@ -82,10 +82,10 @@ public class GodlySwallowContent : KUIContent
 	/// </summary>
 	private void OnSelected(KBaseEvent<string, KEventArgs> args)
 	{
-		List<Equip.EquipInfo> arg1 = args.data.Get("TARGET_EQUIPS") as List<Equip.EquipInfo>;
+		List<Equip.EquipInfo> selectedEquips = args.data.Get("TARGET_EQUIPS") as List<Equip.EquipInfo>;
 		for (int i = 1; i <= 6; i++) {
-			if (arg1.Count >= i) {
-				beSwallowEquips[i].InitItem(arg1[i - 1]);
+			if (selectedEquips.Count >= i) {
+				beSwallowEquips[i].InitItem(selectedEquips[i - 1]);
 			} else {
 				beSwallowEquips[i].InitItem(null);
 			}

@@ -129,10 +129,10 @@ public class MainContain : BaseUIContent {
             if (i == 1)
             {
                 GameObject go = AssetManager.GetInstances().GetAsset<GameObject>("UI/" + tabKV[i + 1]);
-                GameObject go1 = Object.Instantiate(go) as GameObject;
-                go1.transform.parent = contents[i];
-                go1.transform.localPosition = new Vector3(0f, 0f, 0f);
-                go1.transform.localScale = new Vector3(1, 1, 1);
+                GameObject view = Object.Instantiate(go) as GameObject;
+                view.transform.parent = contents[i];
+                view.transform.localPosition = new Vector3(0f, 0f, 0f);
+                view.transform.localScale = new Vector3(1, 1, 1);
 
             }
         }
@@ -452,10 +452,10 @@ public class MainContain : BaseUIContent {
                 // pass.
                 if (content.childCount == 0) {
                     GameObject go = AssetManager.GetInstances().GetAsset<GameObject>("UI/" + tabKV[i + 1]);
-                    GameObject go1 = Object.Instantiate(go) as GameObject;
-                    go1.transform.parent = content;
-                    go1.transform.localPosition = new Vector3(0f, 0f, 0f);
-                    go1.transform.localScale = new Vector3(1, 1, 1);
+                    GameObject view = Object.Instantiate(go) as GameObject;
+                    view.transform.parent = content;
+                    view.transform.localPosition = new Vector3(0f, 0f, 0f);
+                    view.transform.localScale = new Vector3(1, 1, 1);
 
                 } else {
                     if (i == 1)//战斗界面

@@ -152,7 +152,7 @@ public class MercenaryBaptizeContent : KUIContent
             transform.Find("BaptizeBts").gameObject.SetActive(false);
         }
 
-        int temp = 0;
+        int newValue = 0;
 
         // Only attrIds 1..4 have labels; higher ids are skipped. updateAttrValue must hold at
         // least 4 entries or the lookup below throws.
@@ -175,21 +175,21 @@ public class MercenaryBaptizeContent : KUIContent
             }
             else
             {
-                temp = updateAttrValue[attr.attrId - 1];
+                newValue = updateAttrValue[attr.attrId - 1];
 
                 // Gains are wrapped in green NGUI color tags and losses in red; for example 120
                 // over 100 shows "120(+20)".
-                if (temp - attr.attrValue > 0)
+                if (newValue - attr.attrValue > 0)
                 {
-                    a_attributeLabel.text = "[00ff00]" + temp.ToString() + "(+" + (temp - attr.attrValue) + ")[-]";
+                    a_attributeLabel.text = "[00ff00]" + newValue.ToString() + "(+" + (newValue - attr.attrValue) + ")[-]";
                 }
-                else if (temp - attr.attrValue < 0)
+                else if (newValue - attr.attrValue < 0)
                 {
-                    a_attributeLabel.text = "[ff0000]" + temp.ToString() + "(" + (temp - attr.attrValue) + ")[-]";
+                    a_attributeLabel.text = "[ff0000]" + newValue.ToString() + "(" + (newValue - attr.attrValue) + ")[-]";
                 }
                 else
                 {
-                    a_attributeLabel.text = temp.ToString();
+                    a_attributeLabel.text = newValue.ToString();
                 }
             }
         }

@@ -210,9 +210,9 @@ public class RechargeUIContent : KUIContent
         // otherwise the fetch is sent with no body.
         if (TGameSDK.IsAppstorePayType)
         {
-            Recharge.HPFetchShopList sco = new Recharge.HPFetchShopList();
-            sco.platform = TGameSDK.PartnerId;
-            PacketManager.getInstance().sendProto((int)ProtoDef.SubRecharge.CS_HP_SHOP_LIST_FETCH, sco);
+            Recharge.HPFetchShopList proto = new Recharge.HPFetchShopList();
+            proto.platform = TGameSDK.PartnerId;
+            PacketManager.getInstance().sendProto((int)ProtoDef.SubRecharge.CS_HP_SHOP_LIST_FETCH, proto);
         }
         else
         {

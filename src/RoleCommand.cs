@@ -21,15 +21,15 @@ public class RoleCommand : MacroCommand
         switch (p.getOpcode())
         {
             case (int)ProtoDef.SubRole.SC_HP_ROLE_CREATE:
-                Player.HPRoleCreateRet temp1 = ProtoBuf.Serializer.Deserialize<Player.HPRoleCreateRet>(p.generateStream());
+                Player.HPRoleCreateRet createRet = ProtoBuf.Serializer.Deserialize<Player.HPRoleCreateRet>(p.generateStream());
                 // Status 0 means the role was created and switches to loading; status 7 means the
                 // name is taken; any other status shows nothing.
-                if (temp1.status == 0)
+                if (createRet.status == 0)
                 {
                     UIManager.Instance.HidePanel(UIManager.UIType.CreateRoleContent);
                     UIManager.Instance.ShowPanel(UIManager.UIType.Loading);
                 }
-                else if (temp1.status == 7)
+                else if (createRet.status == 7)
                 {
                     NoticeManager.Instance.pushNotice(DataManager.Instance.parseLanSymbol("@NameAlreadyExists"));
                 }
@@ -40,10 +40,10 @@ public class RoleCommand : MacroCommand
                 break;
 
             case (int)ProtoDef.SubRole.SC_HP_ROLE_BAPTIZE:
-                RoleOpr.HPRoleBaptizeRet temp2 = ProtoBuf.Serializer.Deserialize<RoleOpr.HPRoleBaptizeRet>(p.generateStream());
-                KEventArgs temp = new KEventArgs();
-                temp.Set("PROTO_VO", temp2);
-                ModelManager.Instance.Dispach(ROLE_BAPTIZE_M, temp);
+                RoleOpr.HPRoleBaptizeRet baptizeRet = ProtoBuf.Serializer.Deserialize<RoleOpr.HPRoleBaptizeRet>(p.generateStream());
+                KEventArgs args = new KEventArgs();
+                args.Set("PROTO_VO", baptizeRet);
+                ModelManager.Instance.Dispach(ROLE_BAPTIZE_M, args);
                 break;
 
             case (int)ProtoDef.SubRole.SC_HP_ROLE_BAPTIZE_REPLACE:
