@@ -91,8 +91,8 @@ public class BattleHUD: AbstractBattleGameObject
 	{	
 		switch(info.battleType)
 		{
-		case 2:
-		case 6:
+		case (int)BattleModel.BattleType.CHALLENGE_BOSS:
+		case (int)BattleModel.BattleType.FORMATION_BATTLE:
 			bossIcon.gameObject.SetActive(true);
 			break;
 		case 3:

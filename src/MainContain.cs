@@ -421,7 +421,7 @@ public class MainContain : BaseUIContent {
             l.Add(GetLangValue("@MercenaryLevelNotEnough"));
             NoticeManager.Instance.PushNoticeList(l);
         } else {
-            ChangeScene(6);
+            ChangeScene((int)SceneType.Mercenary);
         }
     }
 

@@ -25,7 +25,7 @@ public class ShopCommand : MacroCommand {
 			{
 				//返回商店信息
 				//refreshCount 刷新了几次
-				case 10002 :
+				case (int)Command.ShopInfoRet :
 					Shop.OPShopInfoRet _RetData = ProtoBuf.Serializer.Deserialize<Shop.OPShopInfoRet>(stream);
 					sm.setShopList(_RetData.shopItems);
 					sm.setRefreshCount(_RetData.refreshCount);
@@ -35,7 +35,7 @@ public class ShopCommand : MacroCommand {
 					break;
 				
 				//购买铜币成功返回
-				case 10004:
+				case (int)Command.BuyCoinRet:
 					Shop.OPBuyCoinRet buyCoinRet = ProtoBuf.Serializer.Deserialize<Shop.OPBuyCoinRet>(stream);
 					KEventArgs arg=new KEventArgs();
 					arg.data["coin"]=buyCoinRet.coin;
