@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J24 (and the screen J1 opens): the main screen, loaded and shown as example/ does, then clicked.
+/// The main screen (the one the start opens), loaded and shown as example/ does, then clicked.
 /// </summary>
 public class MainScreenTests
 {
