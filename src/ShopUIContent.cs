@@ -75,7 +75,7 @@ public class ShopUIContent : KUIContent
         CoinPrice.text = HTMLTextParser.FillParams(DataManager.Instance.parseLanSymbol("@ShopCost"), new string[] { args.data.Get("coinPrice").ToString() });
 	    int viplv = model.getVipLevel();
         vipPrivilegeData vipData = DataManager.Instance.GetData<vipPrivilegeData>(viplv);
-        CanBuyNums.text = HTMLTextParser.FillParams(DataManager.Instance.parseLanSymbol("@ShopVip"), new string[] { model.getVipLevel().ToString(), vipData.buyCoinTimes.ToString() });
+        CanBuyNums.text = HTMLTextParser.FillParams(DataManager.Instance.parseLanSymbol("@ShopVip"), new string[] { viplv.ToString(), vipData.buyCoinTimes.ToString() });
     
     }
 
